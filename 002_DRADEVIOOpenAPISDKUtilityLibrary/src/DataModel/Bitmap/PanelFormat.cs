@@ -26,7 +26,7 @@ namespace DRADEVIO.OpenAPISDK.UtilityLibrary.Convert.DataModel.Bitmap
             // Only the first byte of BitCount stays, because the pixel data starts at offset 5 and
             // overwrites the second byte.
             pos += bitcount.Length - 1;
-            for (int i = 0; i < Data.Length - 1; i++)
+            for (int i = 0; i < Data.Length; i++)
             {
                 data[pos + i] = Data[i];
             }
