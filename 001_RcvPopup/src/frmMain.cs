@@ -841,7 +841,8 @@ namespace RcvPopup
             try
             {
                 //日本語を含むパスを処理するとOSの文字コードに合わせて文字化けすることがあるため、一応ダブルクォーテーションで囲む。
-                string folderPath = string.Format("\"{0}\"", (string)o);
+                //末尾の\は閉じるダブルクォーテーションのエスケープと解釈されるため除く。
+                string folderPath = string.Format("\"{0}\"", ((string)o).TrimEnd('\\'));
                 System.Diagnostics.Process.Start("EXPLORER.EXE", folderPath);
             }
             catch (System.ComponentModel.Win32Exception Ex)
@@ -910,7 +911,7 @@ namespace RcvPopup
         {
             try
             {
-                System.Diagnostics.Process.Start("Notepad", Path.Combine(InternalDataControl.GetApplicationDataPath(),"LogFile.txt"));
+                System.Diagnostics.Process.Start("Notepad", string.Format("\"{0}\"", Path.Combine(InternalDataControl.GetApplicationDataPath(),"LogFile.txt")));
             }
             catch (Exception ex)
             {

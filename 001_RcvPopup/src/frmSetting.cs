@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using System.Resources;
 using System.Media;
 
-using DRADEVIO.LogManager.Control;
-using DRADEVIO.LogManager.DataModel;
 using RcvPopup.Control;
 using RcvPopup.DataModels;
 using System.Net;
@@ -410,9 +408,7 @@ namespace RcvPopup
                     }
                     else
                     {
-                        // btnOK has DialogResult.OK in the designer, which would close the form
-                        // after this handler. Resetting to None keeps it open when the user
-                        // answers No.
+                        // The form stays open when the user answers No.
                         this.DialogResult = DialogResult.None;
                     }
 
@@ -428,7 +424,7 @@ namespace RcvPopup
             }
             else
             {
-                // Same reason as above: validation failed, so the form must not close.
+                // Validation failed, so the form must not close.
                 this.DialogResult = DialogResult.None;
             }
         }

@@ -7,9 +7,9 @@ using System.Resources;
 namespace RcvPopup.Control
 {
 	/// <summary>
-	/// Progress の概要の説明です
+	/// ProgressDialog の概要の説明です
 	/// </summary>
-	public class Progress : System.Windows.Forms.Form
+	public class ProgressDialog : System.Windows.Forms.Form
 	{
 		private System.ComponentModel.IContainer components;
 		/// <summary>
@@ -23,9 +23,27 @@ namespace RcvPopup.Control
         /// <summary>
         /// 進捗バー表示フォーム
         /// </summary>
-		public Progress()
+		public ProgressDialog()
 		{
 			InitializeComponent();
+		}
+
+		/// <summary>
+		/// タイトル
+		/// </summary>
+		public string Title
+		{
+			get { return this.Text; }
+			set { this.Text = value; }
+		}
+
+		/// <summary>
+		/// メッセージ
+		/// </summary>
+		public string Message
+		{
+			get { return lblMessage.Text; }
+			set { lblMessage.Text = value; }
 		}
 
 		/// <summary>
@@ -49,7 +67,7 @@ namespace RcvPopup.Control
 		/// </summary>
 		private void InitializeComponent()
 		{
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Progress));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ProgressDialog));
             this.pgbProgress = new System.Windows.Forms.ProgressBar();
             this.lblMessage = new System.Windows.Forms.Label();
             this.btnCancel = new System.Windows.Forms.Button();

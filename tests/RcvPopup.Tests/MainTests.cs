@@ -1,0 +1,167 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Windows.Forms;
+using RcvPopup.Control;
+using Xunit;
+
+namespace RcvPopup.Tests
+{
+    public class MainTests
+    {
+        private static InternalDataControl Data
+        {
+            get { return InternalDataControlSingleton.GetInstance(); }
+        }
+
+        /// <summary>Starts the program's main form listening on a free port.</summary>
+        private static frmMain StartMain()
+        {
+            Ui.Run(() => Data.PopupSetting.Port = Ui.FreePort());
+            return Ui.Run(() => new frmMain());
+        }
+
+        private static void Send(int port, string notice)
+        {
+            using (TcpClient client = new TcpClient("127.0.0.1", port))
+            {
+                byte[] bytes = Encoding.UTF8.GetBytes(notice);
+                client.GetStream().Write(bytes, 0, bytes.Length);
+            }
+        }
+
+        private static List<TaskbarNotifier> Popups()
+        {
+            return Ui.Run(() => Application.OpenForms.OfType<TaskbarNotifier>().Where(t => t.TaskbarState != TaskbarNotifier.TASKBARSTATES.HIDDEN).ToList());
+        }
+
+        private static void CloseAll(frmMain main)
+        {
+            Ui.Run(() => Ui.Call(main, "menAllClose_Click", main, EventArgs.Empty));
+        }
+
+        [Fact]
+        public void Start_BusyPortMovesToNextFreePortWithMessage()
+        {
+            TcpListener busy = new TcpListener(IPAddress.Any, 0);
+            busy.Start();
+            int busyPort = ((IPEndPoint)busy.LocalEndpoint).Port;
+            try
+            {
+                Ui.Run(() => Data.PopupSetting.Port = busyPort);
+                frmMain main = null;
+                List<string> messages = Ui.Answer(DialogResult.OK, () => main = new frmMain());
+
+                int newPort = Data.PopupSetting.Port;
+                Assert.NotEqual(busyPort, newPort);
+                Assert.Equal(new[] { string.Format(Data.GetMessage("POP", "1", "ERR").Message, newPort, busyPort) }, messages);
+                Assert.Equal("設定", Ui.Run(() => ((ToolStripMenuItem)Ui.Field(main, "menShowSetting")).Text));
+                new TcpClient("127.0.0.1", newPort).Close();
+            }
+            finally
+            {
+                busy.Stop();
+            }
+        }
+
+        [Fact]
+        public void Notice_ShowsPopupWithItsText_AndWritesReceiveLog()
+        {
+            frmMain main = StartMain();
+            CloseAll(main);
+            Send(Data.PopupSetting.Port, "受信テスト\r\n/data/inbox\r\na.pdf\r\n\r\n\r\n");
+
+            Ui.WaitFor(() => Popups().Count == 1);
+            TaskbarNotifier popup = Popups()[0];
+            Assert.Equal("ファイルが仕分けられました。\r\n\r\nフォルダ：/data/inbox\\a.pdf", Ui.Run(() => popup.ContentText));
+            Assert.Contains("受信テスト\t/data/inbox\ta.pdf", File.ReadAllText(Path.Combine(Ui.DataPath, "LogFile.txt")));
+            CloseAll(main);
+        }
+
+        [Fact]
+        public void SplitSendData_BuildsTextForEachKindOfNotice()
+        {
+            frmMain main = StartMain();
+            string title = null, body = null, user = null, pass = null, logNo = null;
+            List<string> groups = null;
+            bool error = false;
+
+            Assert.True(main.SplitSendData("t\n/in\na.pdf|b.pdf\n\n\n", ref title, ref body, ref user, ref pass, ref logNo, ref groups, ref error));
+            Assert.Equal("ファイルが仕分けられました。\r\n\r\nフォルダ：/in\r\nファイル：a.pdf,b.pdf", body);
+
+            Assert.True(main.SplitSendData("t\nftp:/host/in\na.pdf\n\n\n", ref title, ref body, ref user, ref pass, ref logNo, ref groups, ref error));
+            Assert.Equal("ファイルが仕分けられました。\r\n\r\nフォルダ：ftp://host/in/a.pdf", body);
+            Assert.Equal("anonymous", user);
+            Assert.Equal("anonymous", pass);
+            Assert.False(error);
+
+            Assert.True(main.SplitSendData("t\n/err\ndummy.swk\n\n\n", ref title, ref body, ref user, ref pass, ref logNo, ref groups, ref error));
+            Assert.Equal("仕分けに失敗しました。エラーフォルダを確認してください。\r\n\r\n/err", body);
+            Assert.True(error);
+
+            Assert.False(main.SplitSendData("t\n/in\n\n\n\n", ref title, ref body, ref user, ref pass, ref logNo, ref groups, ref error));
+        }
+
+        [Fact]
+        public void ClickOnPopupText_OpensFolderThroughExplorer_OrReportsMissingFolder()
+        {
+            frmMain main = StartMain();
+            CloseAll(main);
+            string folder = Path.Combine(Ui.Root, "sorted");
+            Directory.CreateDirectory(folder);
+            Send(Data.PopupSetting.Port, "t\n" + folder + "\na.pdf|b.pdf\n\n\n");
+            Send(Data.PopupSetting.Port, "t\n" + folder + "-missing\na.pdf|b.pdf\n\n\n");
+            Ui.WaitFor(() => Popups().Count == 2);
+            List<TaskbarNotifier> popups = Popups().OrderBy(p => p.ContentText.Length).ToList();
+
+            Ui.Run(() => Ui.Call(popups[0], "lblContent_Click", popups[0], EventArgs.Empty));
+            Ui.WaitFor(() => Ui.Started().Contains("EXPLORER.EXE " + folder));
+
+            List<string> messages = Ui.Answer(DialogResult.OK, () => Ui.Call(popups[1], "lblContent_Click", popups[1], EventArgs.Empty));
+            Assert.Equal(new[] { string.Format(Data.GetMessage("POP", "9", "ERR").Message, folder + "-missing\\", "\r\n") }, messages);
+            CloseAll(main);
+        }
+
+        [Fact]
+        public void CloseAll_HidesEveryPopup_AndTimerDropsHiddenOnes()
+        {
+            frmMain main = StartMain();
+            CloseAll(main);
+            Send(Data.PopupSetting.Port, "t\n/in\na.pdf\n\n\n");
+            Ui.WaitFor(() => Popups().Count == 1);
+            List<TaskbarNotifier> list = Ui.Run(() => (List<TaskbarNotifier>)Ui.Field(main, "taskbarNotifier"));
+
+            Ui.Run(() => Ui.Call(list[0], "btnClose_Click", list[0], EventArgs.Empty));
+            Ui.Run(() => main.OnTimer(null));
+            Assert.Empty(list);
+
+            Send(Data.PopupSetting.Port, "t\n/in\nb.pdf\n\n\n");
+            Ui.WaitFor(() => Popups().Count == 1);
+            CloseAll(main);
+            Assert.Empty(Popups());
+            Assert.Empty(list);
+        }
+
+        [Fact]
+        public void ShowLog_OpensReceiveLogInNotepad_OnlyWhenItExists()
+        {
+            frmMain main = StartMain();
+            string log = Path.Combine(Ui.DataPath, "LogFile.txt");
+            ToolStripMenuItem item = Ui.Run(() => (ToolStripMenuItem)Ui.Field(main, "menShowLog"));
+            File.Delete(log);
+            Ui.Run(() => Ui.Call(main, "menMenu_Opening", main, new System.ComponentModel.CancelEventArgs()));
+            Assert.False(Ui.Run(() => item.Enabled));
+
+            File.WriteAllText(log, "x");
+            Ui.Run(() => Ui.Call(main, "menMenu_Opening", main, new System.ComponentModel.CancelEventArgs()));
+            Assert.True(Ui.Run(() => item.Enabled));
+            Ui.Run(() => item.PerformClick());
+            string expected = "Notepad " + InternalDataControl.GetApplicationDataPath() + "LogFile.txt";
+            Ui.WaitFor(() => Ui.Started().Contains(expected));
+        }
+    }
+}

@@ -1,0 +1,179 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace RcvPopup.Tests
+{
+    /// <summary>
+    /// Runs the program's forms on one UI thread with a message loop, as the program does, and
+    /// answers the message boxes they show. The data folder (SystemDrive) and the programs that the
+    /// program starts by name (EXPLORER.EXE, Notepad) point into a temporary folder.
+    /// </summary>
+    static class Ui
+    {
+        public static readonly string Root = Path.Combine(Path.GetTempPath(), "rcvpopup-tests-" + Guid.NewGuid().ToString("N"));
+        public static readonly string DataPath;
+        public static readonly string StartedLog = Path.Combine(Root, "started.txt");
+        private static System.Windows.Forms.Control s_Host;
+        private static Thread s_Thread;
+
+        static Ui()
+        {
+            // The test host's base folder lacks the trailing separator that the program's own base
+            // folder has, and the program appends "Message\\Jp\\..." to it.
+            AppDomain domain = AppDomain.CurrentDomain;
+            AppDomainSetup setup = (AppDomainSetup)typeof(AppDomain).GetMethod("getSetup", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(domain, null);
+            setup.ApplicationBase = domain.BaseDirectory.TrimEnd('/') + "/";
+            Environment.SetEnvironmentVariable("SystemDrive", Root);
+            DataPath = RcvPopup.Control.InternalDataControl.GetApplicationDataPath().Replace('\\', '/');
+            Directory.CreateDirectory(Path.Combine(DataPath, "Data"));
+            string bin = Path.Combine(Root, "bin");
+            Directory.CreateDirectory(bin);
+            foreach (string name in new[] { "EXPLORER.EXE", "Notepad" })
+            {
+                string script = Path.Combine(bin, name);
+                File.WriteAllText(script, "#!/bin/sh\necho \"" + name + " $*\" >> '" + StartedLog + "'\n");
+                System.Diagnostics.Process.Start("chmod", "+x " + script).WaitForExit();
+            }
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
+        }
+
+        private static void EnsureThread()
+        {
+            if (s_Thread != null && s_Thread.IsAlive)
+            {
+                return;
+            }
+            ManualResetEvent ready = new ManualResetEvent(false);
+            s_Thread = new Thread(() =>
+            {
+                s_Host = new System.Windows.Forms.Control();
+                s_Host.CreateControl();
+                IntPtr handle = s_Host.Handle;
+                ready.Set();
+                Application.Run();
+            });
+            s_Thread.IsBackground = true;
+            s_Thread.SetApartmentState(ApartmentState.STA);
+            s_Thread.Start();
+            ready.WaitOne();
+        }
+
+        public static T Run<T>(Func<T> func)
+        {
+            EnsureThread();
+            return (T)s_Host.Invoke(func);
+        }
+
+        public static void Run(Action action)
+        {
+            Run<object>(() => { action(); return null; });
+        }
+
+        /// <summary>Whether the UI thread's message loop still runs (waits up to 5 s for it to end).</summary>
+        public static bool LoopRunning()
+        {
+            return !s_Thread.Join(5000);
+        }
+
+        /// <summary>Waits, with the UI thread running, until the condition holds.</summary>
+        public static void WaitFor(Func<bool> condition, int timeoutMs = 10000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
+            while (!Run(condition))
+            {
+                if (DateTime.Now > end)
+                {
+                    throw new TimeoutException("condition not met");
+                }
+                Thread.Sleep(100);
+            }
+        }
+
+        /// <summary>
+        /// Runs the action on the UI thread, answering every message box it shows with the given
+        /// button, and hands every other open form to onForm; returns the message boxes' texts.
+        /// </summary>
+        public static List<string> Answer(DialogResult answer, Action action, Action<Form> onForm = null)
+        {
+            List<string> messages = new List<string>();
+            Run(() =>
+            {
+                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+                timer.Interval = 100;
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        if (form.GetType().Name == "MessageBoxForm")
+                        {
+                            if (!form.Visible)
+                            {
+                                continue;
+                            }
+                            messages.Add((string)Field(form, "msgbox_text"));
+                            form.DialogResult = answer;
+                        }
+                        else if (onForm != null)
+                        {
+                            onForm(form);
+                        }
+                    }
+                };
+                timer.Start();
+                try
+                {
+                    action();
+                }
+                finally
+                {
+                    timer.Dispose();
+                }
+            });
+            return messages;
+        }
+
+        /// <summary>Reads a private field, as the designer keeps the forms' controls in them.</summary>
+        public static object Field(object target, string name)
+        {
+            for (Type type = target.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (field != null)
+                {
+                    return field.GetValue(target);
+                }
+            }
+            throw new MissingFieldException(target.GetType().Name, name);
+        }
+
+        /// <summary>Calls a private event handler or method.</summary>
+        public static object Call(object target, string name, params object[] args)
+        {
+            return target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
+        }
+
+        public static int FreePort()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        /// <summary>Lines written by the EXPLORER.EXE and Notepad stand-ins of the tests.</summary>
+        public static string[] Started()
+        {
+            return File.Exists(StartedLog) ? File.ReadAllLines(StartedLog) : new string[0];
+        }
+    }
+}
