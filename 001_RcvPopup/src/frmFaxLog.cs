@@ -606,7 +606,7 @@ namespace RcvPopup
             // With auto-generation off, only designer columns appear. The hidden folder user and
             // password columns are still bound so the double-click handler can read them.
             dgvFaxLogList.AutoGenerateColumns = false;
-            // DataMember stays "FaxLog" after LogFind swaps the DataSource, so every result
+            // LogFind sets DataMember "FaxLog" again after it swaps the DataSource, so every result
             // DataSet must contain a table with that name or the grid shows nothing.
             dgvFaxLogList.DataMember = tableName;
             dgvFaxLogList.DataSource = ds;
@@ -821,6 +821,8 @@ namespace RcvPopup
             lblToNum.Text = m_PageResult.Total == 0 ? "0" : ((m_PageResult.Page - 1) * m_PageResult.CountParPage + m_PageResult.DataSet.Tables[0].Rows.Count).ToString() == null ? "" : ((m_PageResult.Page - 1) * m_PageResult.CountParPage + m_PageResult.DataSet.Tables[0].Rows.Count).ToString();
             //DataGridViewのDataSourceにDataSetを設定
             dgvFaxLogList.DataSource = m_PageResult.DataSet;
+            //DataSourceの変更でDataMemberが空に戻る環境があるため再設定する
+            dgvFaxLogList.DataMember = "FaxLog";
             //ボタン制御
             BtnSetting();
             // Brings focus back to this form after the progress dialog closes.
@@ -1005,7 +1007,7 @@ namespace RcvPopup
             {
                 // The folder is handed to Explorer as its argument, and the selected rows are then
                 // marked as in review unless one is already read.
-                System.Diagnostics.Process.Start("EXPLORER.EXE", folderPath);
+                System.Diagnostics.Process.Start("EXPLORER.EXE", string.Format("\"{0}\"", folderPath));
                 if (!IsAlreadRead())
                 {
                     this.ChangeStatusToConfirm();

@@ -769,6 +769,7 @@ namespace RcvPopup
                         newGroupItem.NoticeGroupName = item;
                         newGroupItem.IsPopup = true;
                         groupList.Add(newGroupItem);
+                        isSetChanged = true;
                     }
                     m_LastReceivedGroup = item;
                 }
@@ -872,7 +873,7 @@ namespace RcvPopup
                 }
                 else if (File.Exists(filepath))
                 {
-                    System.Diagnostics.Process.Start("EXPLORER.EXE", filepath);
+                    System.Diagnostics.Process.Start("EXPLORER.EXE", string.Format("\"{0}\"", filepath));
                 }
                 else
                 {
@@ -891,7 +892,7 @@ namespace RcvPopup
                 {
                     folderPath = folderPath.Insert(5, "/").Replace('\\', '/');
                 }
-                System.Diagnostics.Process.Start("EXPLORER.EXE", folderPath);
+                System.Diagnostics.Process.Start("EXPLORER.EXE", string.Format("\"{0}\"", folderPath));
             }
             catch (Exception ex)
             {

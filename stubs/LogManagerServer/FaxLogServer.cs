@@ -198,6 +198,10 @@ namespace LogManagerServer
             hostGroup.Rows.Add(Environment.MachineName, account, groups[0]);
             hostGroup.Rows.Add(Environment.MachineName, account, groups[1]);
             hostGroup.Rows.Add("127.0.0.1", account, groups[2]);
+            foreach (System.Net.IPAddress address in System.Net.Dns.GetHostAddresses(System.Net.Dns.GetHostName()))
+            {
+                hostGroup.Rows.Add(address.ToString(), account, groups[2]);
+            }
             data.WriteXml(dataFile, XmlWriteMode.IgnoreSchema);
         }
     }

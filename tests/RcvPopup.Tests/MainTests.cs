@@ -13,30 +13,10 @@ namespace RcvPopup.Tests
 {
     public class MainTests
     {
-        private static InternalDataControl Data
+        /// <summary>The main form's popups that are not hidden.</summary>
+        private static List<TaskbarNotifier> Popups(frmMain main)
         {
-            get { return InternalDataControlSingleton.GetInstance(); }
-        }
-
-        /// <summary>Starts the program's main form listening on a free port.</summary>
-        private static frmMain StartMain()
-        {
-            Ui.Run(() => Data.PopupSetting.Port = Ui.FreePort());
-            return Ui.Run(() => new frmMain());
-        }
-
-        private static void Send(int port, string notice)
-        {
-            using (TcpClient client = new TcpClient("127.0.0.1", port))
-            {
-                byte[] bytes = Encoding.UTF8.GetBytes(notice);
-                client.GetStream().Write(bytes, 0, bytes.Length);
-            }
-        }
-
-        private static List<TaskbarNotifier> Popups()
-        {
-            return Ui.Run(() => Application.OpenForms.OfType<TaskbarNotifier>().Where(t => t.TaskbarState != TaskbarNotifier.TASKBARSTATES.HIDDEN).ToList());
+            return Ui.Run(() => ((List<TaskbarNotifier>)Ui.Field(main, "taskbarNotifier")).Where(t => t.TaskbarState != TaskbarNotifier.TASKBARSTATES.HIDDEN).ToList());
         }
 
         private static void CloseAll(frmMain main)
@@ -52,13 +32,13 @@ namespace RcvPopup.Tests
             int busyPort = ((IPEndPoint)busy.LocalEndpoint).Port;
             try
             {
-                Ui.Run(() => Data.PopupSetting.Port = busyPort);
+                Ui.Run(() => Ui.Data.PopupSetting.Port = busyPort);
                 frmMain main = null;
                 List<string> messages = Ui.Answer(DialogResult.OK, () => main = new frmMain());
 
-                int newPort = Data.PopupSetting.Port;
+                int newPort = Ui.Data.PopupSetting.Port;
                 Assert.NotEqual(busyPort, newPort);
-                Assert.Equal(new[] { string.Format(Data.GetMessage("POP", "1", "ERR").Message, newPort, busyPort) }, messages);
+                Assert.Equal(new[] { string.Format(Ui.Data.GetMessage("POP", "1", "ERR").Message, newPort, busyPort) }, messages);
                 Assert.Equal("設定", Ui.Run(() => ((ToolStripMenuItem)Ui.Field(main, "menShowSetting")).Text));
                 new TcpClient("127.0.0.1", newPort).Close();
             }
@@ -71,12 +51,12 @@ namespace RcvPopup.Tests
         [Fact]
         public void Notice_ShowsPopupWithItsText_AndWritesReceiveLog()
         {
-            frmMain main = StartMain();
+            frmMain main = Ui.StartMain();
             CloseAll(main);
-            Send(Data.PopupSetting.Port, "受信テスト\r\n/data/inbox\r\na.pdf\r\n\r\n\r\n");
+            Ui.Send("受信テスト\r\n/data/inbox\r\na.pdf\r\n\r\n\r\n");
 
-            Ui.WaitFor(() => Popups().Count == 1);
-            TaskbarNotifier popup = Popups()[0];
+            Ui.WaitFor(() => Popups(main).Count == 1);
+            TaskbarNotifier popup = Popups(main)[0];
             Assert.Equal("ファイルが仕分けられました。\r\n\r\nフォルダ：/data/inbox\\a.pdf", Ui.Run(() => popup.ContentText));
             Assert.Contains("受信テスト\t/data/inbox\ta.pdf", File.ReadAllText(Path.Combine(Ui.DataPath, "LogFile.txt")));
             CloseAll(main);
@@ -85,7 +65,7 @@ namespace RcvPopup.Tests
         [Fact]
         public void SplitSendData_BuildsTextForEachKindOfNotice()
         {
-            frmMain main = StartMain();
+            frmMain main = Ui.StartMain();
             string title = null, body = null, user = null, pass = null, logNo = null;
             List<string> groups = null;
             bool error = false;
@@ -109,47 +89,47 @@ namespace RcvPopup.Tests
         [Fact]
         public void ClickOnPopupText_OpensFolderThroughExplorer_OrReportsMissingFolder()
         {
-            frmMain main = StartMain();
+            frmMain main = Ui.StartMain();
             CloseAll(main);
             string folder = Path.Combine(Ui.Root, "sorted");
             Directory.CreateDirectory(folder);
-            Send(Data.PopupSetting.Port, "t\n" + folder + "\na.pdf|b.pdf\n\n\n");
-            Send(Data.PopupSetting.Port, "t\n" + folder + "-missing\na.pdf|b.pdf\n\n\n");
-            Ui.WaitFor(() => Popups().Count == 2);
-            List<TaskbarNotifier> popups = Popups().OrderBy(p => p.ContentText.Length).ToList();
+            Ui.Send("t\n" + folder + "\na.pdf|b.pdf\n\n\n");
+            Ui.Send("t\n" + folder + "-missing\na.pdf|b.pdf\n\n\n");
+            Ui.WaitFor(() => Popups(main).Count == 2);
+            List<TaskbarNotifier> popups = Popups(main).OrderBy(p => p.ContentText.Length).ToList();
 
             Ui.Run(() => Ui.Call(popups[0], "lblContent_Click", popups[0], EventArgs.Empty));
             Ui.WaitFor(() => Ui.Started().Contains("EXPLORER.EXE " + folder));
 
             List<string> messages = Ui.Answer(DialogResult.OK, () => Ui.Call(popups[1], "lblContent_Click", popups[1], EventArgs.Empty));
-            Assert.Equal(new[] { string.Format(Data.GetMessage("POP", "9", "ERR").Message, folder + "-missing\\", "\r\n") }, messages);
+            Assert.Equal(new[] { string.Format(Ui.Data.GetMessage("POP", "9", "ERR").Message, folder + "-missing\\", "\r\n") }, messages);
             CloseAll(main);
         }
 
         [Fact]
         public void CloseAll_HidesEveryPopup_AndTimerDropsHiddenOnes()
         {
-            frmMain main = StartMain();
+            frmMain main = Ui.StartMain();
             CloseAll(main);
-            Send(Data.PopupSetting.Port, "t\n/in\na.pdf\n\n\n");
-            Ui.WaitFor(() => Popups().Count == 1);
+            Ui.Send("t\n/in\na.pdf\n\n\n");
+            Ui.WaitFor(() => Popups(main).Count == 1);
             List<TaskbarNotifier> list = Ui.Run(() => (List<TaskbarNotifier>)Ui.Field(main, "taskbarNotifier"));
 
             Ui.Run(() => Ui.Call(list[0], "btnClose_Click", list[0], EventArgs.Empty));
             Ui.Run(() => main.OnTimer(null));
             Assert.Empty(list);
 
-            Send(Data.PopupSetting.Port, "t\n/in\nb.pdf\n\n\n");
-            Ui.WaitFor(() => Popups().Count == 1);
+            Ui.Send("t\n/in\nb.pdf\n\n\n");
+            Ui.WaitFor(() => Popups(main).Count == 1);
             CloseAll(main);
-            Assert.Empty(Popups());
+            Assert.Empty(Popups(main));
             Assert.Empty(list);
         }
 
         [Fact]
         public void ShowLog_OpensReceiveLogInNotepad_OnlyWhenItExists()
         {
-            frmMain main = StartMain();
+            frmMain main = Ui.StartMain();
             string log = Path.Combine(Ui.DataPath, "LogFile.txt");
             ToolStripMenuItem item = Ui.Run(() => (ToolStripMenuItem)Ui.Field(main, "menShowLog"));
             File.Delete(log);
@@ -162,6 +142,26 @@ namespace RcvPopup.Tests
             Ui.Run(() => item.PerformClick());
             string expected = "Notepad " + InternalDataControl.GetApplicationDataPath() + "LogFile.txt";
             Ui.WaitFor(() => Ui.Started().Contains(expected));
+        }
+    }
+
+    /// <summary>
+    /// 終了 ends the UI thread's message loop, so this collection runs last (see ExitLastOrderer).
+    /// </summary>
+    [Collection("Exit")]
+    public class ExitTests
+    {
+        [Fact]
+        public void Exit_StopsListenerAndEndsMessageLoop()
+        {
+            frmMain main = Ui.StartMain();
+            int port = Ui.Data.PopupSetting.Port;
+            new TcpClient("127.0.0.1", port).Close();
+
+            Ui.Run(() => ((ToolStripMenuItem)Ui.Field(main, "menClose")).PerformClick());
+
+            Assert.Throws<SocketException>(() => new TcpClient("127.0.0.1", port));
+            Assert.False(Ui.LoopRunning());
         }
     }
 }

@@ -13,16 +13,10 @@ namespace RcvPopup.Tests
 {
     public class SettingTests
     {
-        private static InternalDataControl Data
-        {
-            get { return InternalDataControlSingleton.GetInstance(); }
-        }
-
         [Fact]
         public void SettingDialog_RefusesBadValues_ThenSavesAndMovesListener()
         {
-            Ui.Run(() => Data.PopupSetting.Port = Ui.FreePort());
-            frmMain main = Ui.Run(() => new frmMain());
+            frmMain main = Ui.StartMain();
             int newPort = Ui.FreePort();
             int step = 0;
             bool pending = false;
@@ -44,9 +38,9 @@ namespace RcvPopup.Tests
 
             Assert.Equal(new[]
             {
-                Data.GetMessage("POP", "3", "ERR").Message,
-                Data.GetMessage("POP", "5", "ERR").Message,
-                Data.GetMessage("POP", "1", "QES").Message,
+                Ui.Data.GetMessage("POP", "3", "ERR").Message,
+                Ui.Data.GetMessage("POP", "5", "ERR").Message,
+                Ui.Data.GetMessage("POP", "1", "QES").Message,
             }, messages);
             using (FileStream fs = new FileStream(Path.Combine(Ui.DataPath, "Data", "PopupSetting.xml"), FileMode.Open))
             {
@@ -62,7 +56,8 @@ namespace RcvPopup.Tests
         {
             frmSetting setting = Ui.Run(() => new frmSetting(new PopupSetting(), null));
             Ui.Run(() => Ui.Call(setting, "btnTestRun_Click", setting, EventArgs.Empty));
-            Assert.True(Ui.Run(() => Application.OpenForms.OfType<TaskbarNotifier>().Any(t => t.Visible && t.ContentText.StartsWith("ここにメッセージが表示されます。"))));
+            TaskbarNotifier popup = Ui.Run(() => Application.OpenForms.OfType<TaskbarNotifier>().Single(t => t.Visible && t.ContentText.StartsWith("ここにメッセージが表示されます。")));
+            Ui.Run(() => popup.Hide());
         }
 
         [Fact]
@@ -85,20 +80,6 @@ namespace RcvPopup.Tests
                 RcvSortLog.Output(setting, "title" + i, "/folder", "file.pdf");
             }
             Assert.True(new FileInfo(log).Length > 2048);
-        }
-
-        [Fact]
-        public void Exit_StopsListenerAndEndsMessageLoop()
-        {
-            Ui.Run(() => Data.PopupSetting.Port = Ui.FreePort());
-            frmMain main = Ui.Run(() => new frmMain());
-            int port = Data.PopupSetting.Port;
-            new TcpClient("127.0.0.1", port).Close();
-
-            Ui.Run(() => ((ToolStripMenuItem)Ui.Field(main, "menClose")).PerformClick());
-
-            Assert.Throws<SocketException>(() => new TcpClient("127.0.0.1", port));
-            Assert.False(Ui.LoopRunning());
         }
     }
 }

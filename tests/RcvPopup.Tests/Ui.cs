@@ -9,6 +9,7 @@ using System.Threading;
 using System.Windows.Forms;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+[assembly: Xunit.TestCollectionOrderer("RcvPopup.Tests.ExitLastOrderer", "RcvPopup.Tests")]
 
 namespace RcvPopup.Tests
 {
@@ -22,6 +23,12 @@ namespace RcvPopup.Tests
         public static readonly string Root = Path.Combine(Path.GetTempPath(), "rcvpopup-tests-" + Guid.NewGuid().ToString("N"));
         public static readonly string DataPath;
         public static readonly string StartedLog = Path.Combine(Root, "started.txt");
+        /// <summary>The program's settings and messages.</summary>
+        public static RcvPopup.Control.InternalDataControl Data
+        {
+            get { return RcvPopup.Control.InternalDataControlSingleton.GetInstance(); }
+        }
+
         private static System.Windows.Forms.Control s_Host;
         private static Thread s_Thread;
 
@@ -40,7 +47,7 @@ namespace RcvPopup.Tests
             foreach (string name in new[] { "EXPLORER.EXE", "Notepad" })
             {
                 string script = Path.Combine(bin, name);
-                File.WriteAllText(script, "#!/bin/sh\necho \"" + name + " $*\" >> '" + StartedLog + "'\n");
+                File.WriteAllText(script, "#!/bin/sh\nprintf '%s\\n' \"" + name + " $*\" >> '" + StartedLog + "'\n");
                 System.Diagnostics.Process.Start("chmod", "+x " + script).WaitForExit();
             }
             Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
@@ -161,6 +168,23 @@ namespace RcvPopup.Tests
             return target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
         }
 
+        /// <summary>Starts the program's main form listening on a free port.</summary>
+        public static frmMain StartMain()
+        {
+            Run(() => Data.PopupSetting.Port = FreePort());
+            return Run(() => new frmMain());
+        }
+
+        /// <summary>Sends a notice to the port that the last main form listens on, as the sorting server does.</summary>
+        public static void Send(string notice)
+        {
+            using (TcpClient client = new TcpClient("127.0.0.1", Data.PopupSetting.Port))
+            {
+                byte[] bytes = System.Text.Encoding.UTF8.GetBytes(notice);
+                client.GetStream().Write(bytes, 0, bytes.Length);
+            }
+        }
+
         public static int FreePort()
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
@@ -174,6 +198,15 @@ namespace RcvPopup.Tests
         public static string[] Started()
         {
             return File.Exists(StartedLog) ? File.ReadAllLines(StartedLog) : new string[0];
+        }
+    }
+
+    /// <summary>Runs the "Exit" collection after all others.</summary>
+    public class ExitLastOrderer : Xunit.ITestCollectionOrderer
+    {
+        public IEnumerable<Xunit.Abstractions.ITestCollection> OrderTestCollections(IEnumerable<Xunit.Abstractions.ITestCollection> testCollections)
+        {
+            return testCollections.OrderBy(c => c.DisplayName == "Exit" ? 1 : 0);
         }
     }
 }
