@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net.Sockets;
-using System.Text;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using DRADEVIO.LogManager.DataAccess;
@@ -97,7 +95,7 @@ namespace RcvPopup.Tests
         public void SevenLineNotice_AddsNewGroup_AndSkipsGroupWhosePopupIsOff()
         {
             frmMain main = Ui.StartMain();
-            Ui.Run(() => Ui.Call(main, "menAllClose_Click", main, EventArgs.Empty));
+            Ui.CloseAll(main);
             Ui.Send("総務\n/in\noff.pdf\n\n\n1\n総務部\n");
             Ui.Send("新規\n/in\nnew.pdf\n\n\n2\n新規部|総務部\n");
 
@@ -106,7 +104,7 @@ namespace RcvPopup.Tests
             Assert.Single(shown);
             Assert.EndsWith("new.pdf", Ui.Run(() => shown[0].ContentText));
             Assert.True(Ui.Run(() => ((LinkLabel)Ui.Field(shown[0], "lnkFaxLog")).Visible));
-            Ui.Run(() => Ui.Call(main, "menAllClose_Click", main, EventArgs.Empty));
+            Ui.CloseAll(main);
         }
 
         [Fact]

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Text;
 using System.Windows.Forms;
 using RcvPopup.Control;
 using Xunit;
@@ -17,11 +16,6 @@ namespace RcvPopup.Tests
         private static List<TaskbarNotifier> Popups(frmMain main)
         {
             return Ui.Run(() => ((List<TaskbarNotifier>)Ui.Field(main, "taskbarNotifier")).Where(t => t.TaskbarState != TaskbarNotifier.TASKBARSTATES.HIDDEN).ToList());
-        }
-
-        private static void CloseAll(frmMain main)
-        {
-            Ui.Run(() => Ui.Call(main, "menAllClose_Click", main, EventArgs.Empty));
         }
 
         [Fact]
@@ -52,14 +46,14 @@ namespace RcvPopup.Tests
         public void Notice_ShowsPopupWithItsText_AndWritesReceiveLog()
         {
             frmMain main = Ui.StartMain();
-            CloseAll(main);
+            Ui.CloseAll(main);
             Ui.Send("受信テスト\r\n/data/inbox\r\na.pdf\r\n\r\n\r\n");
 
             Ui.WaitFor(() => Popups(main).Count == 1);
             TaskbarNotifier popup = Popups(main)[0];
             Assert.Equal("ファイルが仕分けられました。\r\n\r\nフォルダ：/data/inbox\\a.pdf", Ui.Run(() => popup.ContentText));
             Assert.Contains("受信テスト\t/data/inbox\ta.pdf", File.ReadAllText(Path.Combine(Ui.DataPath, "LogFile.txt")));
-            CloseAll(main);
+            Ui.CloseAll(main);
         }
 
         [Fact]
@@ -90,7 +84,7 @@ namespace RcvPopup.Tests
         public void ClickOnPopupText_OpensFolderThroughExplorer_OrReportsMissingFolder()
         {
             frmMain main = Ui.StartMain();
-            CloseAll(main);
+            Ui.CloseAll(main);
             string folder = Path.Combine(Ui.Root, "sorted");
             Directory.CreateDirectory(folder);
             Ui.Send("t\n" + folder + "\na.pdf|b.pdf\n\n\n");
@@ -103,14 +97,14 @@ namespace RcvPopup.Tests
 
             List<string> messages = Ui.Answer(DialogResult.OK, () => Ui.Call(popups[1], "lblContent_Click", popups[1], EventArgs.Empty));
             Assert.Equal(new[] { string.Format(Ui.Data.GetMessage("POP", "9", "ERR").Message, folder + "-missing\\", "\r\n") }, messages);
-            CloseAll(main);
+            Ui.CloseAll(main);
         }
 
         [Fact]
         public void CloseAll_HidesEveryPopup_AndTimerDropsHiddenOnes()
         {
             frmMain main = Ui.StartMain();
-            CloseAll(main);
+            Ui.CloseAll(main);
             Ui.Send("t\n/in\na.pdf\n\n\n");
             Ui.WaitFor(() => Popups(main).Count == 1);
             List<TaskbarNotifier> list = Ui.Run(() => (List<TaskbarNotifier>)Ui.Field(main, "taskbarNotifier"));
@@ -121,7 +115,7 @@ namespace RcvPopup.Tests
 
             Ui.Send("t\n/in\nb.pdf\n\n\n");
             Ui.WaitFor(() => Popups(main).Count == 1);
-            CloseAll(main);
+            Ui.CloseAll(main);
             Assert.Empty(Popups(main));
             Assert.Empty(list);
         }

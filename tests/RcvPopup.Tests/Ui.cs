@@ -175,6 +175,12 @@ namespace RcvPopup.Tests
             return Run(() => new frmMain());
         }
 
+        /// <summary>The tray menu's 全て閉じる.</summary>
+        public static void CloseAll(frmMain main)
+        {
+            Run(() => Call(main, "menAllClose_Click", main, EventArgs.Empty));
+        }
+
         /// <summary>Sends a notice to the port that the last main form listens on, as the sorting server does.</summary>
         public static void Send(string notice)
         {
