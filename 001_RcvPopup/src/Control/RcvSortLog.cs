@@ -26,25 +26,18 @@ namespace RcvPopup.Control
             string line = string.Format("{0}\t{1}\t{2}\t{3}", DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss"), title, folder, file);
             lock (m_Lock)
             {
-                List<string> lines = new List<string>();
-                if (File.Exists(filePath))
+                File.AppendAllText(filePath, line + Environment.NewLine, new UTF8Encoding(false));
+                long limit = setting.LogSize * 1024L;
+                long size = new FileInfo(filePath).Length;
+                if (limit <= 0 || size <= limit)
                 {
-                    lines.AddRange(File.ReadAllLines(filePath, Encoding.UTF8));
+                    return;
                 }
-                lines.Add(line);
-                if (setting.LogSize > 0)
+                List<string> lines = new List<string>(File.ReadAllLines(filePath, Encoding.UTF8));
+                while (size > limit && lines.Count > 1)
                 {
-                    long limit = setting.LogSize * 1024L;
-                    long size = 0;
-                    foreach (string item in lines)
-                    {
-                        size += Encoding.UTF8.GetByteCount(item + Environment.NewLine);
-                    }
-                    while (size > limit && lines.Count > 1)
-                    {
-                        size -= Encoding.UTF8.GetByteCount(lines[0] + Environment.NewLine);
-                        lines.RemoveAt(0);
-                    }
+                    size -= Encoding.UTF8.GetByteCount(lines[0] + Environment.NewLine);
+                    lines.RemoveAt(0);
                 }
                 File.WriteAllLines(filePath, lines.ToArray(), new UTF8Encoding(false));
             }
