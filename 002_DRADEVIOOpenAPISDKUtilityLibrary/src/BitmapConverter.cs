@@ -25,7 +25,7 @@ namespace DRADEVIO.OpenAPISDK.UtilityLibrary.Convert
         {
             // The file must already exist. Opening errors are thrown here, outside the catch in
             // CanConvert(Stream).
-            using (FileStream fs = new FileStream(filePath, FileMode.Open))
+            using (FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.Read))
             {
                 return this.CanConvert(fs);
             }
@@ -59,7 +59,7 @@ namespace DRADEVIO.OpenAPISDK.UtilityLibrary.Convert
         {
             // Opening errors are not wrapped in SDKLibraryException. Only failures inside
             // Convert(Stream) are wrapped.
-            using (FileStream fs = new FileStream(filePath, FileMode.Open))
+            using (FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.Read))
             {
                 return this.Convert(fs);
             }
@@ -103,17 +103,17 @@ namespace DRADEVIO.OpenAPISDK.UtilityLibrary.Convert
                     int height = bmp.Height;
                     // The longer side is shrunk to 280, keeping the aspect ratio and truncating
                     // the other side. 560x300 becomes 280x150. 400x400 takes the else branch and
-                    // becomes 280x280. 3000x2 truncates the height to 0.
+                    // becomes 280x280. 3000x2 keeps at least 1 pixel: 280x1.
                     if (width > 280 || height > 280)
                     {
                         if (width > height)
                         {
-                            height = (int)((double)height * 280 / width);
+                            height = Math.Max(1, (int)((double)height * 280 / width));
                             width = 280;
                         }
                         else
                         {
-                            width = (int)((double)width * 280 / height);
+                            width = Math.Max(1, (int)((double)width * 280 / height));
                             height = 280;
                         }
                     }

@@ -21,7 +21,7 @@ namespace DRADEVIO.OpenAPISDK.UtilityLibrary.Convert {
         {
             // The file must already exist. Opening errors are thrown here, outside the catch in
             // CanConvert(Stream).
-            using (FileStream fs = new FileStream(filePath, FileMode.Open))
+            using (FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.Read))
             {
                 return this.CanConvert(fs);
             }
@@ -53,7 +53,7 @@ namespace DRADEVIO.OpenAPISDK.UtilityLibrary.Convert {
         /// <returns></returns>
         public Stream Convert(String filePath)
         {
-            using (FileStream fs = new FileStream(filePath, FileMode.Open))
+            using (FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.Read))
             {
                 return this.Convert(fs);
             }

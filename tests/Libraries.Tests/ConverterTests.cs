@@ -52,6 +52,22 @@ namespace Libraries.Tests
             int pos = 5;
             foreach (Color c in top) { Assert.Equal(new byte[] { c.R, c.G, c.B }, new[] { bytes[pos], bytes[pos + 1], bytes[pos + 2] }); pos += 3; }
             foreach (Color c in bottom) { Assert.Equal(new byte[] { c.R, c.G, c.B }, new[] { bytes[pos], bytes[pos + 1], bytes[pos + 2] }); pos += 3; }
+
+            // A file that another program holds open for reading only is read all the same.
+            string path = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllBytes(path, png.ToArray());
+                using (new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read))
+                {
+                    Assert.True(new BitmapConverter().CanConvert(path));
+                    Assert.Equal(bytes, ReadAll(new BitmapConverter().Convert(path)));
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
         }
 
         [Fact]
@@ -81,11 +97,9 @@ namespace Libraries.Tests
 
             Assert.Equal(new byte[] { 0, 48, 0, 48, 8, png[idat], png[idat + 1], png[idat + 2], png[idat + 3], (byte)'I', (byte)'D', (byte)'A', (byte)'T' },
                 new ArraySegment<byte>(icon, 0, 13));
-            // The data runs from the IDAT data to the end of the file, then comes the CRC of "IDAT" and the IDAT data.
-            int dataLength = png.Length - (idat + 8);
-            Assert.Equal(13 + dataLength + 4, icon.Length);
-            Assert.Equal(new ArraySegment<byte>(png, idat + 8, dataLength), new ArraySegment<byte>(icon, 13, dataLength));
-            Assert.Equal(new ArraySegment<byte>(png, idat + 8 + size, 4), new ArraySegment<byte>(icon, 13 + dataLength, 4));
+            // The IDAT data alone, then the CRC of "IDAT" and the IDAT data, which is the chunk's own CRC.
+            Assert.Equal(13 + size + 4, icon.Length);
+            Assert.Equal(new ArraySegment<byte>(png, idat + 8, size + 4), new ArraySegment<byte>(icon, 13, size + 4));
         }
 
         [Fact]

@@ -42,7 +42,7 @@ namespace DRADEVIO.OpenAPISDK.UtilityLibrary.Convert.DataModel.Bitmap
         /// <summary>
         /// Reads the fields in file order and advances pos by each field's size (ushort 2, uint 4,
         /// short 2, int 4). Offsets: Type 0, FileSize 2, OffBits 10, Width 18, Height 22, Planes
-        /// 26, BitCount 28, ClrImportant 50, pixel data 54. Input shorter than 54 bytes makes
+        /// 26, BitCount 28, ClrImportant 50, pixel data at OffBits. Input shorter than 54 bytes makes
         /// BitConverter throw.
         /// </summary>
         public void FromBytes(byte[] data)
@@ -85,9 +85,9 @@ namespace DRADEVIO.OpenAPISDK.UtilityLibrary.Convert.DataModel.Bitmap
             pos += Marshal.SizeOf(ClrUsed.GetType());
             m_ClrImportant = System.BitConverter.ToInt32(data, pos);
             pos += Marshal.SizeOf(ClrUsed.GetType());
-            // Everything from offset 54 to the end becomes Data, including row padding. OffBits is
-            // not used to locate the pixels, so this assumes no palette or gap after the 40-byte
-            // header.
+            // Everything from OffBits to the end becomes Data, including row padding, so a palette
+            // or a larger info header is skipped.
+            pos = (int)m_OffBits;
             m_Data = new byte[data.Length - pos];
             for (int i = 0; i < Data.Length; i++)
             {

@@ -81,11 +81,12 @@ namespace DRADEVIO.OpenAPISDK.UtilityLibrary.Convert.DataModel.Icon
                     chunk.FromBytes(chunk.Data, (int)chunk.Size + 4);
                     if (chunk.Name == "IDAT")
                     {
-                        // Only the first IDAT chunk is used. DataSize holds its length alone,
-                        // while Data keeps every byte from the start of its data to the end of the
-                        // file. If no IDAT comes before IEND, Data stays null.
+                        // Only the first IDAT chunk is used. DataSize holds its length, and Data
+                        // its first Size bytes, without the CRC and later chunks. If no IDAT comes
+                        // before IEND, Data stays null.
                         m_DataSize += chunk.Size;
-                        m_Data = chunk.Data;
+                        m_Data = new byte[chunk.Size];
+                        Array.Copy(chunk.Data, m_Data, chunk.Size);
                         break;
                     }
                 }
@@ -328,7 +329,7 @@ namespace DRADEVIO.OpenAPISDK.UtilityLibrary.Convert.DataModel.Icon
                 m_Data = new byte[data.Length - (pos)];
                 Array.Copy(data, pos, m_Data, 0, data.Length - pos);
             }
-            m_CRC = Swapuint(System.BitConverter.ToUInt32(data, (int)(8 + m_Size)));
+            m_CRC = Swapuint(System.BitConverter.ToUInt32(data, (int)(startIndex + 8 + m_Size)));
         }
         private UInt32 Swapuint(UInt32 val)
         {
