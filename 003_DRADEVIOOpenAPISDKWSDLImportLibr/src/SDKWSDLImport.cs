@@ -152,10 +152,10 @@ namespace DRADEVIO.OpenAPISDK.WSDLImportLibrary
                 nowno = 0;
                 for (; nowno <= maxno; nowno++)
                 {
-                    // Exact string comparison keeps the source folder from being moved away when
-                    // it sits directly under the destination. The match only holds if both paths
-                    // are spelled the same way.
-                    if ((string)alDir[nowno] != sourceDirectory)
+                    // Full paths, without a trailing separator and ignoring case, keep the source
+                    // folder from being moved away when it sits directly under the destination.
+                    if (!string.Equals(System.IO.Path.GetFullPath((string)alDir[nowno]).TrimEnd(System.IO.Path.DirectorySeparatorChar),
+                        System.IO.Path.GetFullPath(sourceDirectory).TrimEnd(System.IO.Path.DirectorySeparatorChar), StringComparison.OrdinalIgnoreCase))
                     {
                         if (this.DirRename((string)alDir[nowno], ((string)alDir[nowno]) + backup) != 0)
                         {
@@ -378,7 +378,7 @@ namespace DRADEVIO.OpenAPISDK.WSDLImportLibrary
         /// <returns></returns>
         private int WSDLElement_Exists(string filename,ref string wsdl_id, ref string func_type,ref string func_ver)
         {
-            XmlTextReader xr = new XmlTextReader(filename);
+            using XmlTextReader xr = new XmlTextReader(filename);
             // With no resolver, the reader does not fetch external DTDs or entities named in the
             // file.
             xr.XmlResolver = null;
@@ -422,8 +422,7 @@ namespace DRADEVIO.OpenAPISDK.WSDLImportLibrary
                 }
             }
 
-            // Only reached when reading finishes without an exception. If the reader throws, it is
-            // left open until collected.
+            // If the reader throws, the using declaration closes it all the same.
             xr.Close();
 
             return 0;

@@ -47,6 +47,18 @@ namespace Libraries.Tests
             Assert.False(Directory.Exists(Path.Combine(m_Destination, "old_bak")));
         }
 
+        [Fact]
+        public void Execute_KeepsSourceUnderDestination_GivenWithTrailingSeparator()
+        {
+            Wsdl("a.wsdl", "<WSDL_ID>A01</WSDL_ID><FUNC_TYPE>get</FUNC_TYPE><FUNC_VER>1.0</FUNC_VER>");
+            string source = Path.Combine(m_Destination, "source");
+            Directory.Move(m_Source, source);
+
+            Assert.True(new SDKWSDLImport().Execute(source + Path.DirectorySeparatorChar, m_Destination, 0));
+            Assert.True(File.Exists(Path.Combine(source, "sub", "a.wsdl")));
+            Assert.True(File.Exists(Path.Combine(m_Destination, "A01", "get", "1.0", "a.wsdl")));
+        }
+
         [Theory]
         [InlineData("<WSDL_ID>A01</WSDL_ID><FUNC_TYPE>get</FUNC_TYPE>")]
         [InlineData("<WSDL_ID>A01</WSDL_ID><FUNC_TYPE>get</FUNC_TYPE><FUNC_VER>v1</FUNC_VER>")]
