@@ -126,7 +126,7 @@ namespace RcvPopup
                 {
                     m_FaxLogCond.SenderCompany = txtCompany.Text;
                 }
-                if (cmbNoticeGrp.SelectedValue == DBNull.Value)
+                if (cmbNoticeGrp.SelectedValue == null || cmbNoticeGrp.SelectedValue == DBNull.Value)
                 {
                     m_FaxLogCond.NoticeGroup = null;
                 }
@@ -239,6 +239,8 @@ namespace RcvPopup
                     catch (Exception ex)
                     {
                         stateFlg = false;
+                        // The row failed, so the dialog must not read an earlier row's result.
+                        result = new ConfirmResult { Result = (int)EnumConfirmResult.NG };
                         InternalDataControlSingleton.GetInstance().Output(EnumApLogOutputType.Error, string.Format("StatusChangeErr：[StackTrace] {0} [Message] {1}", ex.StackTrace, ex.Message));
                     }
 
@@ -323,6 +325,8 @@ namespace RcvPopup
                     catch (Exception ex)
                     {
                         stateFlg = false;
+                        // The row failed, so the dialog must not read an earlier row's result.
+                        result = new ConfirmResult { Result = (int)EnumConfirmResult.NG };
                         InternalDataControlSingleton.GetInstance().Output(EnumApLogOutputType.Error, string.Format("StatusChangeErr：[StackTrace] {0} [Message] {1}", ex.StackTrace, ex.Message));
                     }
 
@@ -399,6 +403,8 @@ namespace RcvPopup
                     catch (Exception ex)
                     {
                         stateFlg = false;
+                        // The row failed, so the dialog must not read an earlier row's result.
+                        result = new ConfirmResult { Result = (int)EnumConfirmResult.NG };
                         InternalDataControlSingleton.GetInstance().Output(EnumApLogOutputType.Error, string.Format("StatusChangeErr：[StackTrace] {0} [Message] {1}", ex.StackTrace, ex.Message));
                     }
 
@@ -505,13 +511,13 @@ namespace RcvPopup
                 // Paths are told apart by prefix. An ftp path opens its folder through ShowFolder
                 // and returns, while a UNC path is connected first and then opened like a local
                 // file.
-                if (filePath.Substring(0, 3) == "ftp")
+                if (filePath.StartsWith("ftp"))
                 {
                     string ftp = "ftp://" + user + ":" + pass + "@" + filePath.Remove(filePath.LastIndexOf("/")).Substring(6);
                     ShowFolder(ftp);
                     return;
                 }
-                else if (filePath.Substring(0, 2) == @"\\")
+                else if (filePath.StartsWith(@"\\"))
                 {
                     var SMBClient = new SMBClient();
                     var path = filePath.Remove(filePath.LastIndexOf("\\"));
@@ -915,18 +921,18 @@ namespace RcvPopup
                 string[] sWorking = new string[dgvFaxLogList.Columns.Count];
                 // Value is the raw cell value, so status is written as its stored byte, not the
                 // text CellFormatting shows. Dates use the current culture's format.
-                sWorking[0] = @"""" + dgvFaxLogList.Rows[rc].Cells[this.ClmLogNo.Name].Value?.ToString() + @"""";
-                sWorking[1] = @"""" + dgvFaxLogList.Rows[rc].Cells[this.ClmStatus.Name].Value?.ToString() + @"""";
-                sWorking[2] = @"""" + dgvFaxLogList.Rows[rc].Cells[this.ClmChkName.Name].Value?.ToString() + @"""";
-                sWorking[3] = @"""" + dgvFaxLogList.Rows[rc].Cells[this.ClmChkDate.Name].Value?.ToString() + @"""";
-                sWorking[4] = @"""" + dgvFaxLogList.Rows[rc].Cells[this.ClmRcvDate.Name].Value?.ToString() + @"""";
-                sWorking[5] = @"""" + dgvFaxLogList.Rows[rc].Cells[this.ClmFileName.Name].Value?.ToString() + @"""";
-                sWorking[6] = @"""" + dgvFaxLogList.Rows[rc].Cells[this.ClmIPAddress.Name].Value?.ToString() + @"""";
-                sWorking[7] = @"""" + dgvFaxLogList.Rows[rc].Cells[this.ClmRcvFaxID.Name].Value?.ToString() + @"""";
-                sWorking[8] = @"""" + dgvFaxLogList.Rows[rc].Cells[this.ClmFaxNum.Name].Value?.ToString() + @"""";
-                sWorking[9] = @"""" + dgvFaxLogList.Rows[rc].Cells[this.ClmCompanyName.Name].Value?.ToString() + @"""";
-                sWorking[10] = @"""" + dgvFaxLogList.Rows[rc].Cells[this.ClmSection.Name].Value?.ToString() + @"""";
-                sWorking[11] = @"""" + dgvFaxLogList.Rows[rc].Cells[this.ClmEmployeeName.Name].Value?.ToString() + @"""";
+                sWorking[0] = @"""" + dgvFaxLogList.Rows[rc].Cells[this.ClmLogNo.Name].Value?.ToString().Replace(@"""", @"""""") + @"""";
+                sWorking[1] = @"""" + dgvFaxLogList.Rows[rc].Cells[this.ClmStatus.Name].Value?.ToString().Replace(@"""", @"""""") + @"""";
+                sWorking[2] = @"""" + dgvFaxLogList.Rows[rc].Cells[this.ClmChkName.Name].Value?.ToString().Replace(@"""", @"""""") + @"""";
+                sWorking[3] = @"""" + dgvFaxLogList.Rows[rc].Cells[this.ClmChkDate.Name].Value?.ToString().Replace(@"""", @"""""") + @"""";
+                sWorking[4] = @"""" + dgvFaxLogList.Rows[rc].Cells[this.ClmRcvDate.Name].Value?.ToString().Replace(@"""", @"""""") + @"""";
+                sWorking[5] = @"""" + dgvFaxLogList.Rows[rc].Cells[this.ClmFileName.Name].Value?.ToString().Replace(@"""", @"""""") + @"""";
+                sWorking[6] = @"""" + dgvFaxLogList.Rows[rc].Cells[this.ClmIPAddress.Name].Value?.ToString().Replace(@"""", @"""""") + @"""";
+                sWorking[7] = @"""" + dgvFaxLogList.Rows[rc].Cells[this.ClmRcvFaxID.Name].Value?.ToString().Replace(@"""", @"""""") + @"""";
+                sWorking[8] = @"""" + dgvFaxLogList.Rows[rc].Cells[this.ClmFaxNum.Name].Value?.ToString().Replace(@"""", @"""""") + @"""";
+                sWorking[9] = @"""" + dgvFaxLogList.Rows[rc].Cells[this.ClmCompanyName.Name].Value?.ToString().Replace(@"""", @"""""") + @"""";
+                sWorking[10] = @"""" + dgvFaxLogList.Rows[rc].Cells[this.ClmSection.Name].Value?.ToString().Replace(@"""", @"""""") + @"""";
+                sWorking[11] = @"""" + dgvFaxLogList.Rows[rc].Cells[this.ClmEmployeeName.Name].Value?.ToString().Replace(@"""", @"""""") + @"""";
 
                 listLine.Add(sWorking);
             }
@@ -941,7 +947,7 @@ namespace RcvPopup
             try
             {
                 //ファイルを開く
-                StreamWriter sw = new StreamWriter(filePathName, append, Encoding.Default);
+                using StreamWriter sw = new StreamWriter(filePathName, append, Encoding.Default);
                 foreach (string[] data in ls)
                 {
                     sw.WriteLine(string.Join(@",", data));

@@ -115,7 +115,9 @@ namespace RcvPopup
            
             //出来た瞬間に作る
             //定周期タイマー構築
-            TimerCallback method = new TimerCallback(OnTimer);
+            //ポップアップの一覧と画面はUIスレッドで扱うため、定周期処理はUIスレッドへ渡す
+            SynchronizationContext uiContext = SynchronizationContext.Current;
+            TimerCallback method = new TimerCallback(o => uiContext.Post(OnTimer, o));
             timer = new System.Threading.Timer(method, null, DEFAULT_TIMER, DEFAULT_TIMER);
 
             try
@@ -239,7 +241,7 @@ namespace RcvPopup
             int rcvSize;
 
             // TCP Listenerで受信用データ
-            TcpClient client = new TcpClient();
+            TcpClient client = null;
 
             try
             {
@@ -266,12 +268,14 @@ namespace RcvPopup
                     }
                 }
 
-                e.Result = data;
+                //何も送らずに閉じられた場合も空データとして次の受信を続ける
+                e.Result = data ?? string.Empty;
             }
             catch
             {
-                client.Close();
-                e.Result = null;
+                //受付後の切断も空データとし、受付できない(リスナー停止)ときだけnullで受信を終える
+                e.Result = client == null ? null : string.Empty;
+                client?.Close();
             }
         }
 
@@ -395,7 +399,13 @@ namespace RcvPopup
             bool State = true;
             bool isMultiFile = false;
 
-            string messageLog = "PopupData=" + data;
+            //パスワード(5行目)はログに残さない
+            string[] logLines = data.Split(new string[] { "\r\n", "\n", "\r" }, StringSplitOptions.None);
+            if (logLines.Length > 4 && logLines[4].Length > 0)
+            {
+                logLines[4] = "********";
+            }
+            string messageLog = "PopupData=" + string.Join("\r\n", logLines);
             InternalDataControlSingleton.GetInstance().Output(EnumApLogOutputType.Info, messageLog);
 
             try
@@ -741,12 +751,13 @@ namespace RcvPopup
                 InternalDataControl internalData = InternalDataControlSingleton.GetInstance();
                 var faxLogSetting = internalData.FaxLogSetting;
 
-                if (!faxLogSetting.IPAddress.Equals(m_LastAccessIPAddress))
+                //送信元のアドレスは未設定のときだけ登録する(設定済みのログサーバーは設定画面で変更する)
+                if (string.IsNullOrEmpty(faxLogSetting.IPAddress))
                 {
                     faxLogSetting.IPAddress = m_LastAccessIPAddress;
                     isSetChanged = true;
                 }
-                if (!faxLogSetting.HostName.Equals(m_LastAccessHostName))
+                if (string.IsNullOrEmpty(faxLogSetting.HostName))
                 {
                     faxLogSetting.HostName = m_LastAccessHostName;
                     isSetChanged = true;
@@ -843,7 +854,8 @@ namespace RcvPopup
             {
                 //日本語を含むパスを処理するとOSの文字コードに合わせて文字化けすることがあるため、一応ダブルクォーテーションで囲む。
                 //末尾の\は閉じるダブルクォーテーションのエスケープと解釈されるため除く。
-                string folderPath = string.Format("\"{0}\"", ((string)o).TrimEnd('\\'));
+                //パスに"を含めて引数を分けられないよう、"は%22にする。
+                string folderPath = string.Format("\"{0}\"", ((string)o).TrimEnd('\\').Replace("\"", "%22"));
                 System.Diagnostics.Process.Start("EXPLORER.EXE", folderPath);
             }
             catch (System.ComponentModel.Win32Exception Ex)
@@ -867,13 +879,14 @@ namespace RcvPopup
             try
             {
                 string filepath = (string)o;
+                //パスは1つの引数としてダブルクォーテーションで囲み、"は%22にする。
                 if (filepath.Substring(0, 3) == "ftp")
                 {
-                    System.Diagnostics.Process.Start("EXPLORER.EXE", filepath);
+                    System.Diagnostics.Process.Start("EXPLORER.EXE", string.Format("\"{0}\"", filepath.Replace("\"", "%22")));
                 }
                 else if (File.Exists(filepath))
                 {
-                    System.Diagnostics.Process.Start("EXPLORER.EXE", string.Format("\"{0}\"", filepath));
+                    System.Diagnostics.Process.Start("EXPLORER.EXE", string.Format("\"{0}\"", filepath.Replace("\"", "%22")));
                 }
                 else
                 {
@@ -892,7 +905,7 @@ namespace RcvPopup
                 {
                     folderPath = folderPath.Insert(5, "/").Replace('\\', '/');
                 }
-                System.Diagnostics.Process.Start("EXPLORER.EXE", string.Format("\"{0}\"", folderPath));
+                System.Diagnostics.Process.Start("EXPLORER.EXE", string.Format("\"{0}\"", folderPath.Replace("\"", "%22")));
             }
             catch (Exception ex)
             {
@@ -1064,8 +1077,8 @@ namespace RcvPopup
                     if(tn.TaskbarState != TaskbarNotifier.TASKBARSTATES.HIDDEN)
                     {
                         tn.Hide();
-                        tn.Dispose();
                     }
+                    tn.Dispose();
                 }
                 taskbarNotifier.Clear();
                 cntNowShow = 0;

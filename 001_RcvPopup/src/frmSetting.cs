@@ -265,6 +265,8 @@ namespace RcvPopup
                 }
 
                 //ポップアップ表示時間
+                // OK saves the seconds even when auto close is off, so they must parse either way.
+                Int32.Parse(txtPopupTime.Text);
                 if (chkAutoClose.Checked == true)
                 {
                     // Seconds must be 1..180 and are checked only when auto close is on. Empty or
@@ -297,6 +299,8 @@ namespace RcvPopup
                 }
 
                 //最大ログファイルサイズ
+                // OK saves the size even when log saving is off, so it must parse either way.
+                Int32.Parse(txtLogSize.Text);
                 if (chkSaveLog.Checked == true)
                 {
                     // Size must be 0..10000. The label beside the box shows 0 Kbyte as unlimited.
@@ -420,6 +424,8 @@ namespace RcvPopup
                         .Output(EnumApLogOutputType.Error,
                         String.Format("[StackTrace] {0} [Message] {1}", err.StackTrace, err.Message)
                     );
+                    // A failure must not close the form as OK.
+                    this.DialogResult = DialogResult.None;
                 }
             }
             else

@@ -36,6 +36,7 @@ namespace RcvPopup.Tests
             FaxLogSetting setting = new FaxLogSetting();
             setting.User = "faxuser";
             setting.IPAddress = "127.0.0.1";
+            setting.HostName = "logserver";
             setting.Port = s_ServerPort;
             setting.NoticeGroupList.Add(new NoticeGroup("総務部", false));
             using (FileStream fs = new FileStream(m_SettingPath, FileMode.Create))
@@ -92,6 +93,20 @@ namespace RcvPopup.Tests
         }
 
         [Fact]
+        public void FaxLogWindow_SearchWithNoGroupList_ListsEveryGroup()
+        {
+            Ui.Run(() => Ui.Data.FaxLogSetting.NoticeGroupList = null);
+            frmMain main = Ui.StartMain();
+            Ui.Run(() => ((ToolStripMenuItem)Ui.Field(main, "menFaxLogApp")).PerformClick());
+            Ui.WaitFor(() => Application.OpenForms.OfType<frmFaxLog>().Any(f => f.Visible));
+            frmFaxLog log = Ui.Run(() => Application.OpenForms.OfType<frmFaxLog>().First());
+
+            Ui.Run(() => ((Button)Ui.Field(log, "btnSearch")).PerformClick());
+            Assert.Equal("160", Ui.Run(() => ((Label)Ui.Field(log, "lblTotalNum")).Text));
+            Ui.Run(() => log.Close());
+        }
+
+        [Fact]
         public void SevenLineNotice_AddsNewGroup_AndSkipsGroupWhosePopupIsOff()
         {
             frmMain main = Ui.StartMain();
@@ -101,6 +116,8 @@ namespace RcvPopup.Tests
 
             List<TaskbarNotifier> shown = Ui.Run(() => (List<TaskbarNotifier>)Ui.Field(main, "taskbarNotifier"));
             Ui.WaitFor(() => File.ReadAllText(m_SettingPath).Contains("<NoticeGroupName>新規部</NoticeGroupName>"));
+            // The configured log server stays; a notice's sender does not replace it.
+            Assert.Contains("<HostName>logserver</HostName>", File.ReadAllText(m_SettingPath));
             Assert.Single(shown);
             Assert.EndsWith("new.pdf", Ui.Run(() => shown[0].ContentText));
             Assert.True(Ui.Run(() => ((LinkLabel)Ui.Field(shown[0], "lnkFaxLog")).Visible));

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading;
 using System.Windows.Forms;
 using RcvPopup.Control;
 using Xunit;
@@ -47,12 +48,26 @@ namespace RcvPopup.Tests
         {
             frmMain main = Ui.StartMain();
             Ui.CloseAll(main);
-            Ui.Send("受信テスト\r\n/data/inbox\r\na.pdf\r\n\r\n\r\n");
+            // A client that connects and closes without sending does not stop the listener.
+            new TcpClient("127.0.0.1", Ui.Data.PopupSetting.Port).Close();
+            Ui.Run(() => Ui.Data.ApplicationSetting.LogOutputType = EnumApLogOutputType.Info);
+            try
+            {
+                Ui.Send("受信テスト\r\n/data/inbox\r\na.pdf\r\nuser\r\nsecret\r\n");
 
-            Ui.WaitFor(() => Popups(main).Count == 1);
-            TaskbarNotifier popup = Popups(main)[0];
-            Assert.Equal("ファイルが仕分けられました。\r\n\r\nフォルダ：/data/inbox\\a.pdf", Ui.Run(() => popup.ContentText));
-            Assert.Contains("受信テスト\t/data/inbox\ta.pdf", File.ReadAllText(Path.Combine(Ui.DataPath, "LogFile.txt")));
+                Ui.WaitFor(() => Popups(main).Count == 1);
+                TaskbarNotifier popup = Popups(main)[0];
+                Assert.Equal("ファイルが仕分けられました。\r\n\r\nフォルダ：/data/inbox\\a.pdf", Ui.Run(() => popup.ContentText));
+                Assert.Contains("受信テスト\t/data/inbox\ta.pdf", File.ReadAllText(Path.Combine(Ui.DataPath, "LogFile.txt")));
+                // The program's log has the notice, without its password.
+                string apLog = string.Concat(Directory.GetFiles(Path.Combine(Ui.DataPath, "ApLog")).Select(File.ReadAllText));
+                Assert.Contains("PopupData=受信テスト", apLog);
+                Assert.DoesNotContain("secret", apLog);
+            }
+            finally
+            {
+                Ui.Run(() => Ui.Data.ApplicationSetting.LogOutputType = EnumApLogOutputType.Error);
+            }
             Ui.CloseAll(main);
         }
 
@@ -98,6 +113,22 @@ namespace RcvPopup.Tests
             List<string> messages = Ui.Answer(DialogResult.OK, () => Ui.Call(popups[1], "lblContent_Click", popups[1], EventArgs.Empty));
             Assert.Equal(new[] { string.Format(Ui.Data.GetMessage("POP", "9", "ERR").Message, folder + "-missing\\", "\r\n") }, messages);
             Ui.CloseAll(main);
+
+            // With IsOpenFile an ftp file is opened, its path (with a space) one argument of Explorer.
+            Ui.Run(() => Ui.Data.PopupSetting.IsOpenFile = true);
+            try
+            {
+                Ui.Send("t\nftp://host/in box\na.pdf\nu\np\n");
+                Ui.WaitFor(() => Popups(main).Count == 1);
+                TaskbarNotifier ftp = Popups(main)[0];
+                Ui.Run(() => Ui.Call(ftp, "lblContent_Click", ftp, EventArgs.Empty));
+                Ui.WaitFor(() => Ui.Started().Contains("EXPLORER.EXE ftp://host/in box/a.pdf"));
+            }
+            finally
+            {
+                Ui.Run(() => Ui.Data.PopupSetting.IsOpenFile = false);
+            }
+            Ui.CloseAll(main);
         }
 
         [Fact]
@@ -109,9 +140,14 @@ namespace RcvPopup.Tests
             Ui.WaitFor(() => Popups(main).Count == 1);
             List<TaskbarNotifier> list = Ui.Run(() => (List<TaskbarNotifier>)Ui.Field(main, "taskbarNotifier"));
 
+            int uiThread = Ui.Run(() => Thread.CurrentThread.ManagedThreadId);
+            int disposedOn = 0;
+            Ui.Run(() => list[0].Disposed += (s, e) => disposedOn = Thread.CurrentThread.ManagedThreadId);
             Ui.Run(() => Ui.Call(list[0], "btnClose_Click", list[0], EventArgs.Empty));
-            Ui.Run(() => main.OnTimer(null));
-            Assert.Empty(list);
+            // The 5-minute timer, fired now, drops the hidden popup on the UI thread.
+            ((System.Threading.Timer)Ui.Field(main, "timer")).Change(0, Timeout.Infinite);
+            Ui.WaitFor(() => list.Count == 0);
+            Assert.Equal(uiThread, disposedOn);
 
             Ui.Send("t\n/in\nb.pdf\n\n\n");
             Ui.WaitFor(() => Popups(main).Count == 1);

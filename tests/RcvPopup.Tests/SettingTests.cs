@@ -52,6 +52,26 @@ namespace RcvPopup.Tests
         }
 
         [Fact]
+        public void SettingDialog_UnreadableSizeWithLogSavingOff_KeepsDialogOpenAndSettings()
+        {
+            PopupSetting popup = new PopupSetting();
+            frmSetting setting = Ui.Run(() => new frmSetting(popup, null));
+            Ui.Run(() =>
+            {
+                setting.Show();
+                ((TrackBar)Ui.Field(setting, "trbSpeed")).Value = 7;
+                ((TextBox)Ui.Field(setting, "txtLogSize")).Text = "";
+                ((CheckBox)Ui.Field(setting, "chkSaveLog")).Checked = false;
+            });
+
+            List<string> messages = Ui.Answer(DialogResult.Yes, () => ((Button)Ui.Field(setting, "btnOK")).PerformClick());
+            Assert.Empty(messages);
+            Assert.NotEqual(DialogResult.OK, Ui.Run(() => setting.DialogResult));
+            Assert.Equal(4, popup.PopupSpeed);
+            Ui.Run(() => setting.Close());
+        }
+
+        [Fact]
         public void SettingDialog_TestRunShowsTestPopup()
         {
             frmSetting setting = Ui.Run(() => new frmSetting(new PopupSetting(), null));

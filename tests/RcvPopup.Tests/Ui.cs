@@ -16,7 +16,8 @@ namespace RcvPopup.Tests
     /// <summary>
     /// Runs the program's forms on one UI thread with a message loop, as the program does, and
     /// answers the message boxes they show. The data folder (SystemDrive) and the programs that the
-    /// program starts by name (EXPLORER.EXE, Notepad) point into a temporary folder.
+    /// program starts by name (EXPLORER.EXE, Notepad) point into a temporary folder; those write
+    /// their arguments joined by '|', so an argument split in two shows.
     /// </summary>
     static class Ui
     {
@@ -47,7 +48,7 @@ namespace RcvPopup.Tests
             foreach (string name in new[] { "EXPLORER.EXE", "Notepad" })
             {
                 string script = Path.Combine(bin, name);
-                File.WriteAllText(script, "#!/bin/sh\nprintf '%s\\n' \"" + name + " $*\" >> '" + StartedLog + "'\n");
+                File.WriteAllText(script, "#!/bin/sh\nIFS='|'\nprintf '%s\\n' \"" + name + " $*\" >> '" + StartedLog + "'\n");
                 System.Diagnostics.Process.Start("chmod", "+x " + script).WaitForExit();
             }
             Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));

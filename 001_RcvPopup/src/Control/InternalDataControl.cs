@@ -195,7 +195,7 @@ namespace RcvPopup.Control
             catch
             {
                 result = false;
-                LogControl.Output(DEFAULT_APLOGFOLDER, string.Format("設定ファイル読込に失敗しました。デフォルト設定で起動します。filePath={0}", filePath));
+                LogControl.Output(GetApplicationDataPath() + DEFAULT_APLOGFOLDER, string.Format("設定ファイル読込に失敗しました。デフォルト設定で起動します。filePath={0}", filePath));
                 m_PopupSetting = new PopupSetting();
             }
 
