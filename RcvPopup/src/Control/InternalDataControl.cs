@@ -187,8 +187,7 @@ namespace RcvPopup.Control
                 using (FileStream fs = new FileStream(filePath, FileMode.Open))
                 {
                     //XMLファイルから読み込み、逆シリアル化する
-                    PopupSetting data = (PopupSetting)serializer.Deserialize(fs);
-                    m_PopupSetting = data;
+                    m_PopupSetting = (PopupSetting)serializer.Deserialize(fs);
                 }
 
             }
@@ -231,8 +230,7 @@ namespace RcvPopup.Control
             using (FileStream fs = new FileStream(filePath, FileMode.Open))
             {
                 //XMLファイルから読み込み、逆シリアル化する
-                PopupAPMessageList data = (PopupAPMessageList)serializer.Deserialize(fs);
-                m_PopupAPMessageList = data;
+                m_PopupAPMessageList = (PopupAPMessageList)serializer.Deserialize(fs);
             }
         }
 
