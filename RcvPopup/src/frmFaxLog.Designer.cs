@@ -48,7 +48,7 @@ namespace RcvPopup
             this.ClmEmployeeName = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.ClmFolderUser = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.ClmFolderPass = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.cmsFaxLogList = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.tsmiConfirm = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiConfirmed = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiConfirmAbort = new System.Windows.Forms.ToolStripMenuItem();
@@ -80,7 +80,7 @@ namespace RcvPopup
             this.btnConfirmed = new System.Windows.Forms.Button();
             this.btnConfirm = new System.Windows.Forms.Button();
             ((System.ComponentModel.ISupportInitialize)(this.dgvFaxLogList)).BeginInit();
-            this.contextMenuStrip1.SuspendLayout();
+            this.cmsFaxLogList.SuspendLayout();
             this.grbLogSearchCondition.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -138,7 +138,7 @@ namespace RcvPopup
             this.ClmEmployeeName,
             this.ClmFolderUser,
             this.ClmFolderPass});
-            this.dgvFaxLogList.ContextMenuStrip = this.contextMenuStrip1;
+            this.dgvFaxLogList.ContextMenuStrip = this.cmsFaxLogList;
             this.dgvFaxLogList.Location = new System.Drawing.Point(12, 146);
             this.dgvFaxLogList.Name = "dgvFaxLogList";
             this.dgvFaxLogList.ReadOnly = true;
@@ -148,8 +148,8 @@ namespace RcvPopup
             this.dgvFaxLogList.Size = new System.Drawing.Size(741, 301);
             this.dgvFaxLogList.StandardTab = true;
             this.dgvFaxLogList.TabIndex = 33;
-            this.dgvFaxLogList.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvBoxLogList_CellDoubleClick);
-            this.dgvFaxLogList.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(this.dgvBoxLogList_CellFormatting);
+            this.dgvFaxLogList.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvFaxLogList_CellDoubleClick);
+            this.dgvFaxLogList.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(this.dgvFaxLogList_CellFormatting);
             // 
             // ClmLogNo
             // 
@@ -240,15 +240,15 @@ namespace RcvPopup
             this.ClmFolderPass.ReadOnly = true;
             this.ClmFolderPass.Visible = false;           
             //
-            // contextMenuStrip1
+            // cmsFaxLogList
             //
-            this.contextMenuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.cmsFaxLogList.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.tsmiConfirm,
             this.tsmiConfirmed,
             this.tsmiConfirmAbort});
-            this.contextMenuStrip1.Name = "contextMenuStrip1";
-            this.contextMenuStrip1.ShowImageMargin = false;
-            this.contextMenuStrip1.Size = new System.Drawing.Size(110, 70);
+            this.cmsFaxLogList.Name = "cmsFaxLogList";
+            this.cmsFaxLogList.ShowImageMargin = false;
+            this.cmsFaxLogList.Size = new System.Drawing.Size(110, 70);
             // 
             // tsmiConfirm
             // 
@@ -562,7 +562,7 @@ namespace RcvPopup
             this.Text = "frmFaxLog";
             this.Load += new System.EventHandler(this.frmFaxLog_Load);
             ((System.ComponentModel.ISupportInitialize)(this.dgvFaxLogList)).EndInit();
-            this.contextMenuStrip1.ResumeLayout(false);
+            this.cmsFaxLogList.ResumeLayout(false);
             this.grbLogSearchCondition.ResumeLayout(false);
             this.grbLogSearchCondition.PerformLayout();
             this.ResumeLayout(false);
@@ -600,7 +600,7 @@ namespace RcvPopup
         private System.Windows.Forms.Button btnConfirmAbort;
         private System.Windows.Forms.Button btnConfirmed;
         private System.Windows.Forms.Button btnConfirm;
-        private System.Windows.Forms.ContextMenuStrip contextMenuStrip1;
+        private System.Windows.Forms.ContextMenuStrip cmsFaxLogList;
         private System.Windows.Forms.ToolStripMenuItem tsmiConfirm;
         private System.Windows.Forms.ToolStripMenuItem tsmiConfirmed;
         private System.Windows.Forms.ToolStripMenuItem tsmiConfirmAbort;

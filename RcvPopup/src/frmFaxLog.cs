@@ -11,7 +11,6 @@ using DRADEVIO.CommonControl.Access;
 using DRADEVIO.LogManager.DataAccess;
 using RcvPopup.Control;
 using RcvPopup.DataModels;
-using ProgressDialog = RcvPopup.Control.ProgressDialog;
 
 namespace RcvPopup
 {
@@ -469,24 +468,21 @@ namespace RcvPopup
         /// <summary>
         /// データグリッドビュー画面の表示文字列変更
         /// </summary>
-        private void dgvBoxLogList_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        private void dgvFaxLogList_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
             // Only byte values in the status column are translated. Other bytes keep their number
             // but are still flagged as formatted.
             if (((DataGridView)sender).Columns[e.ColumnIndex].Name == ClmStatus.Name && e.Value is byte)
             {
-                byte intConfirming = 1;
-                byte intConfirmed = 0;
-                byte intConfirmAbort = 2;
-                if ((byte)e.Value == intConfirmed)
+                if ((byte)e.Value == (byte)EnumFaxLogStatus.Unconfirmed)
                 {
                     e.Value = rm.GetString("STR4_RET_1");
                 }
-                else if ((byte)e.Value == intConfirming)
+                else if ((byte)e.Value == (byte)EnumFaxLogStatus.Confirming)
                 {
                     e.Value = rm.GetString("STR4_RET_2");
                 }
-                else if ((byte)e.Value == intConfirmAbort)
+                else if ((byte)e.Value == (byte)EnumFaxLogStatus.Confirmed)
                 {
                     e.Value = rm.GetString("STR4_RET_3");
                 }
@@ -500,7 +496,7 @@ namespace RcvPopup
         /// ファイルを開く、または対象ファイルが保存されているフォルダを開く
         /// 既読にする
         /// </summary>
-        private void dgvBoxLogList_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
+        private void dgvFaxLogList_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
             // A header double-click has row index -1 and is ignored.
             if (e.RowIndex > -1)
@@ -519,7 +515,7 @@ namespace RcvPopup
                 }
                 else if (filePath.StartsWith(@"\\"))
                 {
-                    var SMBClient = new SMBClient();
+                    var smbClient = new SMBClient();
                     var path = filePath.Remove(filePath.LastIndexOf("\\"));
                     try
                     {
@@ -529,13 +525,13 @@ namespace RcvPopup
                             // so an existing session is reused.
                             if (!Directory.Exists(path))
                             {
-                                SMBClient.ConnectDisk(path, user, pass);
+                                smbClient.ConnectDisk(path, user, pass);
                             }
                         }
                         catch (SMBClientException)
                         {
                             // 認証失敗時ログインダイアログ
-                            using (SMBLoginForm frm = new SMBLoginForm(SMBClient, path))
+                            using (SMBLoginForm frm = new SMBLoginForm(smbClient, path))
                             {
                                 var dialogResult = frm.ShowDialog();
                                 if (dialogResult != DialogResult.OK)
@@ -636,39 +632,39 @@ namespace RcvPopup
 
             //ステータス一覧の設定
             //データテーブルを作成
-            var tAndsDT = new DataTable();
+            var statusDT = new DataTable();
             //カラムを追加
-            tAndsDT.Columns.Add("Value", typeof(byte));
-            tAndsDT.Columns.Add("Text", typeof(string));
+            statusDT.Columns.Add("Value", typeof(byte));
+            statusDT.Columns.Add("Text", typeof(string));
             //行を追加
-            DataRow tAndsSelectRow;
+            DataRow statusRow;
 
-            tAndsSelectRow = tAndsDT.NewRow();
+            statusRow = statusDT.NewRow();
             // The blank first row carries DBNull, which the search button reads as "no status
             // filter".
-            tAndsSelectRow["Value"] = DBNull.Value;
-            tAndsSelectRow["Text"] = "";
-            tAndsDT.Rows.Add(tAndsSelectRow);
+            statusRow["Value"] = DBNull.Value;
+            statusRow["Text"] = "";
+            statusDT.Rows.Add(statusRow);
 
-            tAndsSelectRow = tAndsDT.NewRow();
+            statusRow = statusDT.NewRow();
             // The Value column is typed byte, so the search button can cast SelectedValue straight
             // to byte.
-            tAndsSelectRow["Value"] = (byte)EnumFaxLogStatus.Unconfirmed;
-            tAndsSelectRow["Text"] = rm.GetString("STR4_RET_1");
-            tAndsDT.Rows.Add(tAndsSelectRow);
+            statusRow["Value"] = (byte)EnumFaxLogStatus.Unconfirmed;
+            statusRow["Text"] = rm.GetString("STR4_RET_1");
+            statusDT.Rows.Add(statusRow);
 
-            tAndsSelectRow = tAndsDT.NewRow();
-            tAndsSelectRow["Value"] = (byte)EnumFaxLogStatus.Confirming;
-            tAndsSelectRow["Text"] = rm.GetString("STR4_RET_2");
-            tAndsDT.Rows.Add(tAndsSelectRow);
+            statusRow = statusDT.NewRow();
+            statusRow["Value"] = (byte)EnumFaxLogStatus.Confirming;
+            statusRow["Text"] = rm.GetString("STR4_RET_2");
+            statusDT.Rows.Add(statusRow);
 
-            tAndsSelectRow = tAndsDT.NewRow();
-            tAndsSelectRow["Value"] = (byte)EnumFaxLogStatus.Confirmed;
-            tAndsSelectRow["Text"] = rm.GetString("STR4_RET_3");
-            tAndsDT.Rows.Add(tAndsSelectRow);
+            statusRow = statusDT.NewRow();
+            statusRow["Value"] = (byte)EnumFaxLogStatus.Confirmed;
+            statusRow["Text"] = rm.GetString("STR4_RET_3");
+            statusDT.Rows.Add(statusRow);
 
             //ComboBoxのDataSourceにDataTableを設定
-            cmbStatus.DataSource = tAndsDT;
+            cmbStatus.DataSource = statusDT;
             cmbStatus.DisplayMember = "Text";
             cmbStatus.ValueMember = "Value";
 
@@ -678,30 +674,30 @@ namespace RcvPopup
             if (noticeGrpList != null)
             {
                 //データテーブルを作成
-                var tFrmNameDT = new DataTable();
+                var noticeGrpDT = new DataTable();
                 //カラムを追加
-                tFrmNameDT.Columns.Add("Value", typeof(string));
-                tFrmNameDT.Columns.Add("Text", typeof(string));
+                noticeGrpDT.Columns.Add("Value", typeof(string));
+                noticeGrpDT.Columns.Add("Text", typeof(string));
                 //行を追加
-                DataRow tFrmNameSelectRow;
+                DataRow noticeGrpRow;
 
-                tFrmNameSelectRow = tFrmNameDT.NewRow();
+                noticeGrpRow = noticeGrpDT.NewRow();
                 // The blank first row carries DBNull, which the search button reads as "all notice
                 // groups".
-                tFrmNameSelectRow["Value"] = DBNull.Value;
-                tFrmNameSelectRow["Text"] = "";
-                tFrmNameDT.Rows.Add(tFrmNameSelectRow);
+                noticeGrpRow["Value"] = DBNull.Value;
+                noticeGrpRow["Text"] = "";
+                noticeGrpDT.Rows.Add(noticeGrpRow);
 
                 foreach (NoticeGroup noticeGrp in noticeGrpList)
                 {
-                    tFrmNameSelectRow = tFrmNameDT.NewRow();
-                    tFrmNameSelectRow["Value"] = noticeGrp.NoticeGroupName;
-                    tFrmNameSelectRow["Text"] = noticeGrp.NoticeGroupName;
-                    tFrmNameDT.Rows.Add(tFrmNameSelectRow);
+                    noticeGrpRow = noticeGrpDT.NewRow();
+                    noticeGrpRow["Value"] = noticeGrp.NoticeGroupName;
+                    noticeGrpRow["Text"] = noticeGrp.NoticeGroupName;
+                    noticeGrpDT.Rows.Add(noticeGrpRow);
                 }
 
                 //ComboBoxのDataSourceにDataTableを設定
-                cmbNoticeGrp.DataSource = tFrmNameDT;
+                cmbNoticeGrp.DataSource = noticeGrpDT;
                 cmbNoticeGrp.DisplayMember = "Text";
                 cmbNoticeGrp.ValueMember = "Value";
             }
@@ -772,7 +768,7 @@ namespace RcvPopup
         /// </summary>
         private bool IsSearchCondition()
         {
-            bool it = true;
+            bool result = true;
 
             // The red highlight from an earlier failed check is cleared on every call.
             dtpFromDate.BackColor = Color.Empty;
@@ -783,9 +779,9 @@ namespace RcvPopup
                 MessageBox.Show(m.Message, m.Title, MessageBoxButtons.OK);
                 dtpFromDate.BackColor = Color.Red;
                 dtpFromDate.Focus();
-                it = false;
+                result = false;
             }
-            return it;
+            return result;
         }
 
         /// <summary>
@@ -818,13 +814,13 @@ namespace RcvPopup
                 m_PageResult.DataSet = new FaxLogDataSet();
             }
             //ログ条件設定
-            lblTotalNum.Text = m_PageResult.Total.ToString() == null ? "" : m_PageResult.Total.ToString();
+            lblTotalNum.Text = m_PageResult.Total.ToString();
             // First and last row numbers on this page, e.g. page 3 with 100 per page and 42 rows
             // shows 201 to 242. A zero total shows 0 for both.
-            lblFromNum.Text = m_PageResult.Total == 0 ? "0" : ((m_PageResult.Page - 1) * m_PageResult.CountParPage + 1).ToString() == null ? "" : ((m_PageResult.Page - 1) * m_PageResult.CountParPage + 1).ToString();
+            lblFromNum.Text = m_PageResult.Total == 0 ? "0" : ((m_PageResult.Page - 1) * m_PageResult.CountParPage + 1).ToString();
             // The upper bound uses the rows actually returned, so a short last page ends at the
             // real count.
-            lblToNum.Text = m_PageResult.Total == 0 ? "0" : ((m_PageResult.Page - 1) * m_PageResult.CountParPage + m_PageResult.DataSet.Tables[0].Rows.Count).ToString() == null ? "" : ((m_PageResult.Page - 1) * m_PageResult.CountParPage + m_PageResult.DataSet.Tables[0].Rows.Count).ToString();
+            lblToNum.Text = m_PageResult.Total == 0 ? "0" : ((m_PageResult.Page - 1) * m_PageResult.CountParPage + m_PageResult.DataSet.Tables[0].Rows.Count).ToString();
             //DataGridViewのDataSourceにDataSetを設定
             dgvFaxLogList.DataSource = m_PageResult.DataSet;
             //DataSourceの変更でDataMemberが空に戻る環境があるため再設定する

@@ -36,7 +36,7 @@ namespace RcvPopup
         private ToolStripMenuItem menAllClose;
 
         /// <summary>タスクバーに常駐するアイコン。</summary>
-        private NotifyIconEx tmpNotifyIcon;
+        private NotifyIconEx notifyIcon;
 
         /// <summary>
         /// お知らせ履歴閲覧メニュー
@@ -89,7 +89,7 @@ namespace RcvPopup
             this.menShowLog,
             this.menShowSetting,
             this.menClose});
-            this.menMenu.Name = "contextMenuStrip1";
+            this.menMenu.Name = "menMenu";
             this.menMenu.Size = new System.Drawing.Size(174, 136);
             this.menMenu.Opening += new System.ComponentModel.CancelEventHandler(this.menMenu_Opening);
             // 
@@ -147,15 +147,15 @@ namespace RcvPopup
         private void InitializeComponent_NotifyIcon()
         {
             // タスクバーに常駐させるアイコンのコントロール
-            tmpNotifyIcon = new NotifyIconEx();
-            tmpNotifyIcon.ContextMenu = menMenu; // 右クリックメニュー登録
+            notifyIcon = new NotifyIconEx();
+            notifyIcon.ContextMenu = menMenu; // 右クリックメニュー登録
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmMain));
-            tmpNotifyIcon.Icon = ((System.Drawing.Icon)(resources.GetObject("tmpNotifyIcon.Icon"))); // 常駐するアイコンを変更（これ以外はデザイン上で設定してもらう）
-            tmpNotifyIcon.Text = "仕分け名人 受信アプリケーション";
+            notifyIcon.Icon = ((System.Drawing.Icon)(resources.GetObject("notifyIcon.Icon"))); // 常駐するアイコンを変更（これ以外はデザイン上で設定してもらう）
+            notifyIcon.Text = "仕分け名人 受信アプリケーション";
 
-            tmpNotifyIcon.Visible = true;
+            notifyIcon.Visible = true;
             //ダブルクリックで設定画面を表示
-            tmpNotifyIcon.DoubleClick += menShowSetting_Click;
+            notifyIcon.DoubleClick += menShowSetting_Click;
 
         }
         #endregion

@@ -79,7 +79,7 @@ namespace RcvPopup
                 {
                     // ハンドルを取得できなかった場合は、すでに二重起動している
                     // ので、メッセージを表示して終了する。
-                    MessageBox.Show(InternalDataControlSingleton.GetInstance().GetMessage("POP", "7", "ERR").Message.ToString());   /* 二重起動防止 */
+                    MessageBox.Show(InternalDataControlSingleton.GetInstance().GetMessage("POP", "7", "ERR").Message);   /* 二重起動防止 */
                     InternalDataControlSingleton.GetInstance().Output(EnumApLogOutputType.Error, string.Format("[Message] 二重起動の為、アプリケーションを終了します。"
                         ));
                     Application.Exit();
@@ -550,9 +550,9 @@ namespace RcvPopup
                 InternalDataControl internalData = InternalDataControlSingleton.GetInstance();
                 string messageSrc = internalData.GetMessage("POP", "1", "WND").Message;
 
-                using (StringReader sr = new StringReader(((TaskbarNotifier)obj).ContentText.ToString().Substring(((TaskbarNotifier)obj).ContentText.IndexOf(messageSrc))))
+                using (StringReader sr = new StringReader(((TaskbarNotifier)obj).ContentText.Substring(((TaskbarNotifier)obj).ContentText.IndexOf(messageSrc))))
                 {
-                    pCopyPath = sr.ReadLine().ToString();
+                    pCopyPath = sr.ReadLine();
                     if(sr.Peek() == -1)
                     {
                         csFlag = false;
@@ -929,7 +929,7 @@ namespace RcvPopup
             }
             catch (Exception ex)
             {
-                MessageBox.Show(InternalDataControlSingleton.GetInstance().GetMessage("POP", "8", "ERR").Message.ToString());
+                MessageBox.Show(InternalDataControlSingleton.GetInstance().GetMessage("POP", "8", "ERR").Message);
                 InternalDataControlSingleton.GetInstance().Output(EnumApLogOutputType.Error, string.Format("[StackTrace] {0} [Message] {1}", ex.StackTrace, ex.Message));
             }
         }
@@ -1009,7 +1009,7 @@ namespace RcvPopup
                         }
                         catch
                         {
-                            int cntPort = 9999;
+                            int cntPort = DEFAULT_PORT;
                             while (true)
                             {
                                 if (ListenerStart(cntPort))
@@ -1054,7 +1054,7 @@ namespace RcvPopup
         {
             try
             {
-                tmpNotifyIcon.Dispose();
+                notifyIcon.Dispose();
                 listener.Stop();
                 bgWorker.Dispose();
                 Application.Exit();
@@ -1133,7 +1133,7 @@ namespace RcvPopup
         }
         #endregion
         #region タスクバー上のアイコン ClickEvent
-        private void notifyIcon1_MouseDoubleClick(object sender, MouseEventArgs e)
+        private void notifyIcon_MouseDoubleClick(object sender, MouseEventArgs e)
         {
             menShowSetting_Click(sender, e);
         }

@@ -366,7 +366,7 @@ namespace RcvPopup
             this.btnGetGroup.TabIndex = 12;
             this.btnGetGroup.Text = "グループ名取得(&U)";
             this.btnGetGroup.UseVisualStyleBackColor = true;
-            this.btnGetGroup.Click += new System.EventHandler(this.button1_Click);
+            this.btnGetGroup.Click += new System.EventHandler(this.btnGetGroup_Click);
             // 
             // grbFaxSetting
             // 

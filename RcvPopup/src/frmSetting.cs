@@ -84,14 +84,14 @@ namespace RcvPopup
                 if (m_FaxLogSetting.IsHostName)
                 {
                     rdoHostName.Checked = true;
-                    txtHostName.Enabled = (true);
-                    txtIPAddress.Enabled = (false);
+                    txtHostName.Enabled = true;
+                    txtIPAddress.Enabled = false;
                 }
                 else
                 {
                     rdoIPAddress.Checked = true;
-                    txtHostName.Enabled = (false);
-                    txtIPAddress.Enabled = (true);
+                    txtHostName.Enabled = false;
+                    txtIPAddress.Enabled = true;
                 }
 
                 // LoadResource above resets this.Text from resources, so the edition suffix must
@@ -281,7 +281,7 @@ namespace RcvPopup
                 }
 
                 //効果音ファイル
-                if ((chkSound.Checked == true) && (File.Exists(txtSound.Text.ToString()) == false))
+                if ((chkSound.Checked == true) && (File.Exists(txtSound.Text) == false))
                 {
                     message = control.GetMessage("POP", "4", "ERR");
                     MessageBox.Show(message.Message, message.Title);
@@ -371,7 +371,7 @@ namespace RcvPopup
                         m_PopupSetting.IsSound = chkSound.Checked;
 
                         //ファイル設定
-                        m_PopupSetting.SoundFile = txtSound.Text.ToString();
+                        m_PopupSetting.SoundFile = txtSound.Text;
 
                         //ポート設定
                         m_PopupSetting.Port = Int32.Parse(txtPort.Text);
@@ -481,11 +481,11 @@ namespace RcvPopup
             {
                 // Sound plays only when enabled and the file exists. Play loads and plays on
                 // another thread, so the popup is not delayed.
-                if (chkSound.Checked == true && File.Exists(txtSound.Text.ToString()) == true)
+                if (chkSound.Checked == true && File.Exists(txtSound.Text) == true)
                 {
                     try
                     {
-                        SoundPlayer ssound = new SoundPlayer(txtSound.Text.ToString());
+                        SoundPlayer ssound = new SoundPlayer(txtSound.Text);
                         ssound.Play();
                     }
                     catch (Exception err)
@@ -533,7 +533,7 @@ namespace RcvPopup
 
             if (fdSound.ShowDialog() == DialogResult.OK)
             {
-                txtSound.Text = fdSound.FileName.ToString();
+                txtSound.Text = fdSound.FileName;
             }
         }
 
@@ -660,7 +660,7 @@ namespace RcvPopup
         }
 
         #region FAX管理設定
-        protected void button1_Click(object sender, System.EventArgs e)
+        protected void btnGetGroup_Click(object sender, System.EventArgs e)
         {
             IFaxLogDataAccess rda;
 

@@ -78,7 +78,7 @@ namespace RcvPopup.Tests
             // Log 59 is a 未読 local file: a double-click opens its folder and marks it 確認中.
             Assert.Equal(59, Ui.Run(() => grid.Rows[1].Cells["ClmLogNo"].Value));
             string file = Ui.Run(() => grid.Rows[1].Cells["ClmFileName"].Value.ToString());
-            Ui.Run(() => { grid.ClearSelection(); grid.Rows[1].Selected = true; Ui.Call(log, "dgvBoxLogList_CellDoubleClick", grid, new DataGridViewCellEventArgs(1, 1)); });
+            Ui.Run(() => { grid.ClearSelection(); grid.Rows[1].Selected = true; Ui.Call(log, "dgvFaxLogList_CellDoubleClick", grid, new DataGridViewCellEventArgs(1, 1)); });
             Ui.WaitFor(() => Ui.Started().Contains("EXPLORER.EXE " + file.Remove(file.LastIndexOf('\\'))));
             Assert.Equal((byte)EnumFaxLogStatus.Confirming, Ui.Run(() => grid.Rows[1].Cells["ClmStatus"].Value));
 
@@ -138,7 +138,7 @@ namespace RcvPopup.Tests
 
             Ui.Run(() => { ip.IPAddress = "127.0.0.1"; ip.InitString(); });
             Assert.True(Ui.Run(() => setting.CheckValue()));
-            Ui.Run(() => Ui.Call(setting, "button1_Click", setting, EventArgs.Empty));
+            Ui.Run(() => Ui.Call(setting, "btnGetGroup_Click", setting, EventArgs.Empty));
             CheckedListBox groups = Ui.Run(() => (CheckedListBox)Ui.Field(setting, "clbNoticeGroup"));
             Assert.Equal(new[] { "営業部", "経理部", "総務部" }, Ui.Run(() => groups.Items.Cast<object>().Select(g => g.ToString()).OrderBy(g => g).ToArray()));
             Ui.Run(() => setting.Close());
