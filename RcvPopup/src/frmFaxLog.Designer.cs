@@ -30,7 +30,7 @@ namespace RcvPopup
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmFaxLog));
-            this.lblBer = new System.Windows.Forms.Label();
+            this.lblBar = new System.Windows.Forms.Label();
             this.lblFromNum = new System.Windows.Forms.Label();
             this.btnClose = new System.Windows.Forms.Button();
             this.dgvFaxLogList = new System.Windows.Forms.DataGridView();
@@ -84,14 +84,14 @@ namespace RcvPopup
             this.grbLogSearchCondition.SuspendLayout();
             this.SuspendLayout();
             // 
-            // lblBer
+            // lblBar
             // 
-            this.lblBer.AutoSize = true;
-            this.lblBer.Location = new System.Drawing.Point(494, 122);
-            this.lblBer.Name = "lblBer";
-            this.lblBer.Size = new System.Drawing.Size(11, 12);
-            this.lblBer.TabIndex = 35;
-            this.lblBer.Text = "-";
+            this.lblBar.AutoSize = true;
+            this.lblBar.Location = new System.Drawing.Point(494, 122);
+            this.lblBar.Name = "lblBar";
+            this.lblBar.Size = new System.Drawing.Size(11, 12);
+            this.lblBar.TabIndex = 35;
+            this.lblBar.Text = "-";
             // 
             // lblFromNum
             // 
@@ -539,7 +539,7 @@ namespace RcvPopup
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(765, 488);
-            this.Controls.Add(this.lblBer);
+            this.Controls.Add(this.lblBar);
             this.Controls.Add(this.btnConfirm);
             this.Controls.Add(this.btnConfirmed);
             this.Controls.Add(this.btnConfirmAbort);
@@ -569,7 +569,7 @@ namespace RcvPopup
             this.PerformLayout();
         }
         #endregion
-        private System.Windows.Forms.Label lblBer;
+        private System.Windows.Forms.Label lblBar;
         private System.Windows.Forms.Label lblFromNum;
         private System.Windows.Forms.Button btnClose;
         private System.Windows.Forms.DataGridView dgvFaxLogList;

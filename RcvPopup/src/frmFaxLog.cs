@@ -570,7 +570,7 @@ namespace RcvPopup
             lblResultStr.Text = rm.GetString("STR4_LBL_8");
             lblFromNumStr.Text = rm.GetString("STR4_LBL_9");
             lblToNumStr.Text = rm.GetString("STR4_LBL_11");
-            lblBer.Text = rm.GetString("STR4_LBL_10");
+            lblBar.Text = rm.GetString("STR4_LBL_10");
             grbLogSearchCondition.Text = rm.GetString("STR4_GRB_1");
             btnSearch.Text = rm.GetString("STR4_BTN_1");
             btnCSVOutput.Text = rm.GetString("STR4_BTN_2");
