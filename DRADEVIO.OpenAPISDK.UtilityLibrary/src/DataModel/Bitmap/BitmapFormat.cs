@@ -84,7 +84,7 @@ namespace DRADEVIO.OpenAPISDK.UtilityLibrary.Convert.DataModel.Bitmap
             m_ClrUsed = System.BitConverter.ToInt32(data, pos);
             pos += Marshal.SizeOf(ClrUsed.GetType());
             m_ClrImportant = System.BitConverter.ToInt32(data, pos);
-            pos += Marshal.SizeOf(ClrUsed.GetType());
+            pos += Marshal.SizeOf(ClrImportant.GetType());
             // Everything from OffBits to the end becomes Data, including row padding, so a palette
             // or a larger info header is skipped.
             pos = (int)m_OffBits;
