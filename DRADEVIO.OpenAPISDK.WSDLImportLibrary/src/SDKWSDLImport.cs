@@ -44,14 +44,12 @@ namespace DRADEVIO.OpenAPISDK.WSDLImportLibrary
         /// </returns>
         public bool Execute(string sourceDirectory, string destinationDirectory, byte mode)
         {
-            bool		blRes=true;
-            bool		wsdlRes=false;
             try
             {
                 //実行モードチェック
                 if ((mode != 0) && (mode != 1))
                 {
-                    return wsdlRes;
+                    return false;
                 }
 
                 //取込ソースディレクトリチェック
@@ -59,7 +57,7 @@ namespace DRADEVIO.OpenAPISDK.WSDLImportLibrary
                 {
                     if (this.DirCheck(sourceDirectory, false) != 0)
                     {
-                        return wsdlRes;
+                        return false;
                     }
                 }
 
@@ -67,7 +65,7 @@ namespace DRADEVIO.OpenAPISDK.WSDLImportLibrary
                 //無い場合は、ディレクトリを生成する
                 if (this.DirCheck(destinationDirectory, true) != 0)
                 {
-                    return wsdlRes;
+                    return false;
                 }
 
                 // Restore mode never reads sourceDirectory, so it may be null or empty here.
@@ -102,18 +100,18 @@ namespace DRADEVIO.OpenAPISDK.WSDLImportLibrary
                             //削除前に中身確認して存在しなければ配置しない
                             if (this.DirDelete(fromdir) != 0)
                             {
-                                return wsdlRes;
+                                return false;
                             }
                         }
 
                         if (this.DirRename((string)alBackupDir[baknowno], fromdir) != 0)
                         {
-                            return wsdlRes;
+                            return false;
                         }
 
                     }
 
-                    return blRes;
+                    return true;
                 }
 
                 //取込時は、「ADDF_ROOT」直下にサービスのディレクトリが配置されているので、それをバックアップする
@@ -134,7 +132,7 @@ namespace DRADEVIO.OpenAPISDK.WSDLImportLibrary
                 {
                     if (this.DirDelete((string)alDir[nowno]) != 0)
                     {
-                        return wsdlRes;
+                        return false;
                     }
                 }
 
@@ -159,7 +157,7 @@ namespace DRADEVIO.OpenAPISDK.WSDLImportLibrary
                     {
                         if (this.DirRename((string)alDir[nowno], ((string)alDir[nowno]) + backup) != 0)
                         {
-                            return wsdlRes;
+                            return false;
                         }
                     }
                 }
@@ -187,13 +185,13 @@ namespace DRADEVIO.OpenAPISDK.WSDLImportLibrary
                     //ファイルの中の要素を探して、さらにheaderにタグがあるのか
                     if (this.WSDLElement_Exists((string)wsdlfiles[iNo], ref wsdl_id, ref func_type, ref func_ver) != 0)
                     {
-                        return wsdlRes;
+                        return false;
                     }
 
                     //タグが見つかって内容も見つかった場合
                     if (this.WSDLElement_Check(wsdl_id, func_type, func_ver) != 0)
                     {
-                        return wsdlRes;
+                        return false;
                     }
 
                     //タグが見つかって内容も見つかった場合
@@ -206,7 +204,7 @@ namespace DRADEVIO.OpenAPISDK.WSDLImportLibrary
                     //取込先が取込・更新先ルートディレクトリ配下であること
                     if (!this.IsUnderDirectory(destinationDirectory, targetdir))
                     {
-                        return wsdlRes;
+                        return false;
                     }
 
                     string filename = this.GetFilename(wsdlfiles[iNo].ToString());
@@ -216,13 +214,13 @@ namespace DRADEVIO.OpenAPISDK.WSDLImportLibrary
                     System.IO.File.Copy((string)wsdlfiles[iNo], targetdir + filename, true);
 
                 }
-                return blRes;
+                return true;
             }
             catch
             {
                 // Any exception ends the run as false. Folders already renamed or files already
                 // copied are not rolled back.
-                return wsdlRes;
+                return false;
             }
 
         }
