@@ -209,7 +209,7 @@ namespace DRADEVIO.OpenAPISDK.UtilityLibrary.Convert.DataModel.Icon
         private byte m_Color;
         private byte m_Compress;
         private byte m_Filter;
-        private byte m_Interase;
+        private byte m_Interlace;
 
         public IHDR()
         {
@@ -226,7 +226,7 @@ namespace DRADEVIO.OpenAPISDK.UtilityLibrary.Convert.DataModel.Icon
             m_Color = data[pos + 8 + 1];
             m_Compress = data[pos + 8 + 2];
             m_Filter = data[pos + 8 + 3];
-            m_Interase = data[pos + 8 + 4];
+            m_Interlace = data[pos + 8 + 4];
         }
         private UInt32 Swapuint(UInt32 val)
         {
@@ -285,10 +285,10 @@ namespace DRADEVIO.OpenAPISDK.UtilityLibrary.Convert.DataModel.Icon
         /// <summary>
         /// プロパティ
         /// </summary>
-        public byte Interase
+        public byte Interlace
         {
-            get { return m_Interase; }
-            set { m_Interase = value; }
+            get { return m_Interlace; }
+            set { m_Interlace = value; }
         }
     }
     /// <summary>
