@@ -852,11 +852,8 @@ namespace RcvPopup
         {
             try
             {
-                //日本語を含むパスを処理するとOSの文字コードに合わせて文字化けすることがあるため、一応ダブルクォーテーションで囲む。
                 //末尾の\は閉じるダブルクォーテーションのエスケープと解釈されるため除く。
-                //パスに"を含めて引数を分けられないよう、"は%22にする。
-                string folderPath = string.Format("\"{0}\"", ((string)o).TrimEnd('\\').Replace("\"", "%22"));
-                System.Diagnostics.Process.Start("EXPLORER.EXE", folderPath);
+                System.Diagnostics.Process.Start("EXPLORER.EXE", ExplorerArgument(((string)o).TrimEnd('\\')));
             }
             catch (System.ComponentModel.Win32Exception Ex)
             {
@@ -879,14 +876,9 @@ namespace RcvPopup
             try
             {
                 string filepath = (string)o;
-                //パスは1つの引数としてダブルクォーテーションで囲み、"は%22にする。
-                if (filepath.Substring(0, 3) == "ftp")
+                if (filepath.Substring(0, 3) == "ftp" || File.Exists(filepath))
                 {
-                    System.Diagnostics.Process.Start("EXPLORER.EXE", string.Format("\"{0}\"", filepath.Replace("\"", "%22")));
-                }
-                else if (File.Exists(filepath))
-                {
-                    System.Diagnostics.Process.Start("EXPLORER.EXE", string.Format("\"{0}\"", filepath.Replace("\"", "%22")));
+                    System.Diagnostics.Process.Start("EXPLORER.EXE", ExplorerArgument(filepath));
                 }
                 else
                 {
@@ -905,13 +897,25 @@ namespace RcvPopup
                 {
                     folderPath = folderPath.Insert(5, "/").Replace('\\', '/');
                 }
-                System.Diagnostics.Process.Start("EXPLORER.EXE", string.Format("\"{0}\"", folderPath.Replace("\"", "%22")));
+                System.Diagnostics.Process.Start("EXPLORER.EXE", ExplorerArgument(folderPath));
             }
             catch (Exception ex)
             {
                 InternalDataControlSingleton.GetInstance().Output(EnumApLogOutputType.Error, string.Format("[StackTrace] {0} [Message] {1}"
                     , ex.StackTrace, ex.Message));
             }
+        }
+
+        /// <summary>
+        /// エクスプローラに渡す引数を作成
+        /// </summary>
+        /// <param name="path">表示対象パス</param>
+        /// <returns>1つの引数としてダブルクォーテーションで囲んだパス</returns>
+        private static string ExplorerArgument(string path)
+        {
+            //日本語を含むパスを処理するとOSの文字コードに合わせて文字化けすることがあるため、一応ダブルクォーテーションで囲む。
+            //パスに"を含めて引数を分けられないよう、"は%22にする。
+            return string.Format("\"{0}\"", path.Replace("\"", "%22"));
         }
 
         #endregion
