@@ -420,9 +420,6 @@ namespace DRADEVIO.OpenAPISDK.WSDLImportLibrary
                 }
             }
 
-            // If the reader throws, the using declaration closes it all the same.
-            xr.Close();
-
             return 0;
 
         }

@@ -948,8 +948,6 @@ namespace RcvPopup
                 {
                     sw.WriteLine(string.Join(@",", data));
                 }
-                sw.Flush();
-                sw.Close();
                 return true;
             }
             catch (Exception ex)
